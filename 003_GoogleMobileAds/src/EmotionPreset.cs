@@ -1,0 +1,9 @@
+using UnityEngine;
+
+[System.Serializable]
+public class EmotionPreset
+{
+    public int id;
+    public string hudIconSpriteName;
+    public GameObject gameplayPrefab;
+}

@@ -1,0 +1,13 @@
+using UnityEngine;
+
+public class ManifrestBuilder : MonoBehaviour
+{
+    void Start()
+    {
+    }
+
+    void Update()
+    {
+
+    }
+}
