@@ -2,7 +2,6 @@ using System;
 using UnityEngine;
 
 using GoogleMobileAds.Api;
-using UnityEngine.UI;
 
 /// <summary>
 /// Interstitial ad provider. Closing is handed to the game one frame later from Update, always with

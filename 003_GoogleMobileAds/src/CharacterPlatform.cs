@@ -1,4 +1,3 @@
-using dbadmin.json;
 using UnityEngine;
 using Data;
 

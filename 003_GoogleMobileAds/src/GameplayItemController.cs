@@ -1,6 +1,5 @@
 using CodeStage.AntiCheat.ObscuredTypes;
 using Data;
-using DG.Tweening;
 using System;
 using System.Collections.Generic;
 using UnityEngine;

@@ -269,6 +269,7 @@ public class Landing_FlowController
     {
         // Show buttons
         view.ShowGrowButton(view.facebookButton, null);
+        view.ShowGrowButton(view.accountButton, null);
         Common.RunDelayAction(() =>
         {
             view.ShowGrowButton(view.guestButton, () =>
@@ -284,6 +285,7 @@ public class Landing_FlowController
 
         // Dismiss buttons
         view.DismissGrowButton(view.facebookButton, null);
+        view.DismissGrowButton(view.accountButton, null);
         Common.RunDelayAction(() =>
         {
             view.DismissGrowButton(view.guestButton, () =>

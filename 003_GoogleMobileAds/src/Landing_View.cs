@@ -68,6 +68,15 @@ public class Landing_View : View
         guestButton.localY = 0;
         guestButton.SetActive(false);
 
+        accountButton = GrowButton.Create(buttonsPanel_T);
+        accountButton.SetText("@ui.landing.accountlogin", new Color(0.5f, 0.5f, 0.5f), 7)
+            .SetBackgroundSprite("Grow_Gray_Sharp", "Grow_GrayHover_Sharp")
+            .SetSize(canvasWidth, 90.0f)
+            .SetAnchor(AnchorIds.BOTTOM_CENTER)
+            .Commit();
+        accountButton.localY = 230;
+        accountButton.SetActive(false);
+
         yield return null;
 
         onComplete.Invoke();

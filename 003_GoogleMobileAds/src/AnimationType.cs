@@ -1,0 +1,5 @@
+public enum AnimationType
+{
+    NORMAL,
+    IN_GAME
+}

@@ -1,0 +1,47 @@
+namespace ApiJson
+{
+    using System.Collections.Generic;
+    using MiniJSON;
+
+    /// <summary>
+    /// The game objects in the server's replies.
+    /// </summary>
+    public class GameApi
+    {
+        public class User
+        {
+            public int uid;
+            public string name;
+            public CharacterId characterId;
+            public int upperId;
+            public int lowerId;
+
+            public User(Dictionary<string, object> json)
+            {
+                uid = JsonObject.GetInt(json, "uid");
+                name = JsonObject.GetString(json, "name");
+                characterId = (CharacterId)JsonObject.GetInt(json, "characterId");
+                upperId = JsonObject.GetInt(json, "upperId");
+                lowerId = JsonObject.GetInt(json, "lowerId");
+            }
+        }
+
+        /// <summary>
+        /// Why an account can't sign in: banned for good, or for some days from a start.
+        /// </summary>
+        public class BannedDetail
+        {
+            public bool isPermanent;
+            public ITime bannedStartITime;
+            public int days;
+
+            public BannedDetail(string json)
+            {
+                Dictionary<string, object> detail = Json.Deserialize(json) as Dictionary<string, object>;
+                isPermanent = JsonObject.GetBool(detail, "isPermanent");
+                bannedStartITime = new ITime(JsonObject.GetInt(detail, "bannedStart"));
+                days = JsonObject.GetInt(detail, "days");
+            }
+        }
+    }
+}

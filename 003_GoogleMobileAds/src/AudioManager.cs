@@ -1,0 +1,17 @@
+public static class AudioManager
+{
+    static readonly BgmPlayer _bgm = new BgmPlayer();
+
+    public static BgmPlayer bgm
+    {
+        get { return _bgm; }
+    }
+
+    /// <summary>
+    /// Mutes or unmutes the music by the player's audio setting.
+    /// </summary>
+    public static void UpdateBGMStats()
+    {
+        bgm.Mute(!PPs.baseData.playerSetting_IsAudioOn);
+    }
+}

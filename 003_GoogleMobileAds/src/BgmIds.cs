@@ -1,0 +1,5 @@
+public enum BgmIds
+{
+    NONE,
+    SHOPPING
+}

@@ -1,0 +1,9 @@
+namespace Data
+{
+    public class Talent
+    {
+        public enum Type
+        {
+        }
+    }
+}

@@ -1,0 +1,26 @@
+namespace Data
+{
+    /// <summary>
+    /// The signed-in player, as the server last sent it.
+    /// </summary>
+    public class User
+    {
+        public int uid;
+        public string name;
+
+        /// <summary>
+        /// Null until the player has picked a character.
+        /// </summary>
+        public Character currentCharacter;
+
+        public User(ApiJson.GameApi.User userJson)
+        {
+            uid = userJson.uid;
+            name = userJson.name;
+            if (userJson.characterId != CharacterId.NONE)
+            {
+                currentCharacter = new Character(new OutlookSet(userJson.characterId, userJson.upperId, userJson.lowerId));
+            }
+        }
+    }
+}

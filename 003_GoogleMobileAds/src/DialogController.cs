@@ -1,0 +1,53 @@
+using UnityEngine;
+
+/// <summary>
+/// Shows one dialog at a time: showing a dialog replaces the one on screen. Taps go to the dialog
+/// on screen.
+/// </summary>
+public static class DialogController
+{
+    static Dialog currentDialog;
+
+    public static bool isShowing
+    {
+        get { return currentDialog != null; }
+    }
+
+    public static Dialog current
+    {
+        get { return currentDialog; }
+    }
+
+    public static void Show(DialogSetting dialog)
+    {
+        DismissCurrent();
+        currentDialog = Dialog.Create(dialog);
+    }
+
+    /// <summary>
+    /// A dialog with no buttons, dismissed with DismissCurrent.
+    /// </summary>
+    public static void ShowLoading()
+    {
+        DialogSetting dialogSetting = new DialogSetting();
+        dialogSetting.SetTitle("@dialog.loading.title");
+        Show(dialogSetting);
+    }
+
+    public static void DismissCurrent()
+    {
+        if (currentDialog != null)
+        {
+            Object.Destroy(currentDialog.gameObject);
+            currentDialog = null;
+        }
+    }
+
+    public static void OnButtonEventListener(ButtonEventId buttonEventId, TouchEvent touchEvent, Button button)
+    {
+        if (currentDialog != null)
+        {
+            currentDialog.OnButtonEvent(button, buttonEventId, touchEvent);
+        }
+    }
+}

@@ -1,0 +1,5 @@
+public enum LanguageId
+{
+    EN,
+    ZHTW
+}

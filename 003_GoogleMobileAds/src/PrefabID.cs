@@ -1,0 +1,20 @@
+/// <summary>
+/// Prefabs that PrefabLoader loads from Resources/Prefabs by these names.
+/// </summary>
+public enum PrefabID
+{
+    ActivityCamera_Prefab,
+    BaseCamera_Prefab,
+    TouchManager_Prefab,
+    BackgroundController_Prefab,
+    CharacterPlatform_Prefab,
+    CharacterObject_Prefab,
+    Register_Account_Panel_Prefab,
+    Label_Prefab,
+    GrowButton_Prefab,
+    Dialog_Prefab,
+    Empty_View_Prefab,
+    Landing_View_Prefab,
+    Home_View_Prefab,
+    Register_SelectCharacter_View_Prefab
+}

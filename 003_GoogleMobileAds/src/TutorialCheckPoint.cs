@@ -1,0 +1,5 @@
+public enum TutorialCheckPoint
+{
+    NONE,
+    START
+}

@@ -1,0 +1,7 @@
+public enum ViewIndex
+{
+    EMPTY,
+    LANDING,
+    HOME,
+    REGISTER_SELECTCHARACTER
+}
