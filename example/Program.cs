@@ -1,0 +1,26 @@
+using System;
+using GameServerStandIn;
+
+/// <summary>
+/// Starts the server stand-in at the address that the game's data asset names, with the settings
+/// given as key=value arguments, then starts the game and reads commands from standard input.
+/// </summary>
+public static class Program
+{
+    public static void Main(string[] args)
+    {
+        GameServer server = GameServer.Start(RSProductionData.Get().apiServerAddress);
+        foreach (string arg in args)
+        {
+            string[] setting = arg.Split(new[] { '=' }, 2);
+            server.Configure(setting[0], setting.Length > 1 ? setting[1] : string.Empty);
+        }
+
+        Host.Start();
+        string line;
+        while ((line = Console.ReadLine()) != null && Host.Execute(line, Console.Out))
+        {
+        }
+        server.Stop();
+    }
+}

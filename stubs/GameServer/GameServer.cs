@@ -1,0 +1,344 @@
+// Stand-in for the game's server (not available here): an HttpListener that answers the game's requests
+// from an in-memory ServerState. POST paths take a form body and answer {"code","message","data"} JSON.
+using System.Collections.Specialized;
+using System.Net;
+using System.Text;
+using System.Text.Json;
+using System.Text.RegularExpressions;
+using System.Web;
+
+namespace GameServerStandIn;
+
+public class GameServer
+{
+    // The reply codes; the name is the reply's message.
+    private enum Code
+    {
+        OK = 0, MAINTENANCE = 100, VERSION_EXPIRED = 101, RETRY = 102, FAIL = 103,
+        UID_SECRET_FAIL = 200, BANNED = 201, ACCOUNT_FAIL = 202, WRONG_PASSWORD = 203,
+        ACCOUNT_NOT_FOUND = 204, INVALID = 205, FACEBOOK_FAIL = 206
+    }
+
+    private record Reply(Code Code, object Data);
+
+    private static readonly Dictionary<string, GameServer> running = new Dictionary<string, GameServer>();
+
+    private static readonly JsonSerializerOptions json = new JsonSerializerOptions
+    {
+        PropertyNamingPolicy = JsonNamingPolicy.CamelCase,
+        IncludeFields = true
+    };
+
+    private static readonly byte[] png = Convert.FromBase64String(
+        "iVBORw0KGgoAAAANSUhEUgAAAAEAAAABCAYAAAAfFcSJAAAADUlEQVR42mNkYPhfDwAChwGA60e6kgAAAABJRU5ErkJggg==");
+
+    private static readonly Regex accNamePattern = new Regex("^[A-Za-z0-9_]{4,16}$");
+
+    private readonly HttpListener listener = new HttpListener();
+
+    public ServerState State { get; private set; }
+    public string Address { get; }
+
+    private GameServer(string address)
+    {
+        Address = address;
+        State = new ServerState(address);
+    }
+
+    public static GameServer Start(string address)
+    {
+        lock (running)
+        {
+            if (running.TryGetValue(address, out var server))
+            {
+                return server;
+            }
+            server = new GameServer(address);
+            server.listener.Prefixes.Add(address + "/");
+            server.listener.Start();
+            Task.Run(server.Listen);
+            running[address] = server;
+            return server;
+        }
+    }
+
+    public void Reset()
+    {
+        State = new ServerState(Address);
+    }
+
+    public void Configure(string key, string value)
+    {
+        var s = State;
+        lock (s)
+        {
+            switch (key)
+            {
+                case "maintenance": s.Maintenance = bool.Parse(value); break;
+                case "minBuildVersion": s.MinBuildVersion = int.Parse(value); break;
+                case "apiServerAddress": s.ApiServerAddress = value; break;
+                case "newAccountRetries": s.NewAccountRetries = int.Parse(value); break;
+                case "newAccountFail": s.NewAccountFail = bool.Parse(value); break;
+                case "facebookDown": s.FacebookDown = bool.Parse(value); break;
+                case "ban": s.SetBan(value); break;
+                case "revoke": s.RevokedUids.Add(int.Parse(value)); break;
+                case "translation": s.AddTranslation(value); break;
+                default: throw new ArgumentException("unknown setting: " + key);
+            }
+        }
+    }
+
+    public void Stop()
+    {
+        lock (running)
+        {
+            running.Remove(Address);
+            listener.Stop();
+            listener.Close();
+        }
+    }
+
+    private async Task Listen()
+    {
+        while (listener.IsListening)
+        {
+            HttpListenerContext context;
+            try
+            {
+                context = await listener.GetContextAsync();
+            }
+            catch (Exception) when (!listener.IsListening)
+            {
+                return;
+            }
+            ThreadPool.QueueUserWorkItem(_ => Serve(context));
+        }
+    }
+
+    private void Serve(HttpListenerContext context)
+    {
+        var response = context.Response;
+        try
+        {
+            string path = context.Request.Url.AbsolutePath;
+            string method = context.Request.HttpMethod;
+            if (method == "POST")
+            {
+                string body;
+                using (var reader = new StreamReader(context.Request.InputStream, Encoding.UTF8))
+                {
+                    body = reader.ReadToEnd();
+                }
+                var reply = Post(path, HttpUtility.ParseQueryString(body));
+                if (reply == null)
+                {
+                    response.StatusCode = 404;
+                }
+                else
+                {
+                    Write(response, "application/json", Encoding.UTF8.GetBytes(Envelope(reply)));
+                }
+            }
+            else if (method == "GET" && path == "/notice/maintenance")
+            {
+                Html(response, "The server is under maintenance.");
+            }
+            else if (method == "GET" && path == "/notice/version")
+            {
+                Html(response, "A new version of the game is available.");
+            }
+            else if (method == "GET" && path.StartsWith("/images/") && path.Length > "/images/".Length)
+            {
+                Write(response, "image/png", png);
+            }
+            else
+            {
+                response.StatusCode = 404;
+            }
+        }
+        catch (Exception e)
+        {
+            Console.Error.WriteLine(e);
+            response.StatusCode = 500;
+        }
+        finally
+        {
+            response.Close();
+        }
+    }
+
+    private static void Write(HttpListenerResponse response, string contentType, byte[] bytes)
+    {
+        response.StatusCode = 200;
+        response.ContentType = contentType;
+        response.ContentLength64 = bytes.Length;
+        response.OutputStream.Write(bytes, 0, bytes.Length);
+    }
+
+    private static void Html(HttpListenerResponse response, string text) =>
+        Write(response, "text/html", Encoding.UTF8.GetBytes("<html><body><p>" + text + "</p></body></html>"));
+
+    private static string Envelope(Reply reply) =>
+        JsonSerializer.Serialize(new { code = (int)reply.Code, message = reply.Code.ToString(), data = reply.Data }, json);
+
+    // One case per POST path; null = unknown path (404).
+    private Reply Post(string path, NameValueCollection form)
+    {
+        Func<NameValueCollection, ServerState, Reply> handler = path switch
+        {
+            "/database/getall" => GetAll,
+            "/database/translation" => GetTranslation,
+            "/user/new" => NewUser,
+            "/user/login" => Login,
+            "/user/validate" => Validate,
+            "/user/character" => SetCharacter,
+            "/facebook/login" => FacebookLogin,
+            _ => null
+        };
+        if (handler == null)
+        {
+            return null;
+        }
+        var s = State;
+        lock (s)
+        {
+            if (s.Maintenance)
+            {
+                return new Reply(Code.MAINTENANCE, Address + "/notice/maintenance");
+            }
+            if (Int(form, "buildVersion") < s.MinBuildVersion)
+            {
+                return new Reply(Code.VERSION_EXPIRED, Address + "/notice/version");
+            }
+            return handler(form, s);
+        }
+    }
+
+    private static int Int(NameValueCollection form, string name)
+    {
+        int.TryParse(form[name], out int value);
+        return value;
+    }
+
+    private static string Str(NameValueCollection form, string name) => form[name] ?? "";
+
+    private static Reply Ok(object data) => new Reply(Code.OK, data);
+
+    private static object UidSecret(Account account) => new { uid = account.Uid, secret = account.Secret };
+
+    private Reply GetAll(NameValueCollection form, ServerState s) =>
+        Ok(new { apiServerAddress = s.ApiServerAddress, characters = s.Characters, achievements = s.Achievements });
+
+    private Reply GetTranslation(NameValueCollection form, ServerState s) => Ok(new { translations = s.Translations });
+
+    private Reply NewUser(NameValueCollection form, ServerState s)
+    {
+        if (s.NewAccountRetries > 0)
+        {
+            s.NewAccountRetries--;
+            return new Reply(Code.RETRY, null);
+        }
+        if (s.NewAccountFail)
+        {
+            return new Reply(Code.FAIL, null);
+        }
+        return Ok(UidSecret(s.CreateAccount()));
+    }
+
+    private Reply Login(NameValueCollection form, ServerState s)
+    {
+        var account = s.FindAccount(Int(form, "uid"));
+        if (account == null || account.Secret != Str(form, "secret") || s.RevokedUids.Contains(account.Uid))
+        {
+            return new Reply(Code.UID_SECRET_FAIL, null);
+        }
+        if (s.Bans.TryGetValue(account.Uid, out var ban) && ban.IsActive(ServerState.Now()))
+        {
+            return new Reply(Code.BANNED, JsonSerializer.Serialize(ban, json));
+        }
+        string accName = Str(form, "accName");
+        string accPwd = Str(form, "accPwd");
+        if (accName != "")
+        {
+            if (account.AccName == null)
+            {
+                if (s.FindAccountByName(accName) != null)
+                {
+                    return new Reply(Code.ACCOUNT_FAIL, "The account name is already taken.");
+                }
+                account.AccName = accName;
+                account.AccPwd = accPwd;
+                s.Users[account.Uid].Name = accName;
+            }
+            else if (account.AccName != accName || account.AccPwd != accPwd)
+            {
+                return new Reply(Code.ACCOUNT_FAIL, "The account name or password is wrong.");
+            }
+        }
+        account.Session = ServerState.NewRandomHex();
+        var user = s.Users[account.Uid];
+        return Ok(new
+        {
+            session = account.Session,
+            isAccountSetup = user.CharacterId != 0,
+            user,
+            adHocs = s.AdHocs,
+            racingAdsUrl = s.RacingAdsUrl
+        });
+    }
+
+    private Reply Validate(NameValueCollection form, ServerState s)
+    {
+        string accName = Str(form, "accName");
+        string accPwd = Str(form, "accPwd");
+        if (!accNamePattern.IsMatch(accName) || accPwd.Length < 4 || accPwd.Length > 16 || accPwd.Any(char.IsWhiteSpace))
+        {
+            return new Reply(Code.INVALID, null);
+        }
+        var account = s.FindAccountByName(accName);
+        if (account == null)
+        {
+            return new Reply(Code.ACCOUNT_NOT_FOUND, null);
+        }
+        if (account.AccPwd != accPwd)
+        {
+            return new Reply(Code.WRONG_PASSWORD, null);
+        }
+        return Ok(UidSecret(account));
+    }
+
+    private Reply SetCharacter(NameValueCollection form, ServerState s)
+    {
+        var account = s.FindSession(Int(form, "uid"), Str(form, "session"));
+        if (account == null)
+        {
+            return new Reply(Code.UID_SECRET_FAIL, null);
+        }
+        var character = s.FindAvailableCharacter(Int(form, "characterId"));
+        if (character == null)
+        {
+            return new Reply(Code.INVALID, null);
+        }
+        var user = s.Users[account.Uid];
+        user.CharacterId = character.CharacterId;
+        user.UpperId = character.DefaultUpperId;
+        user.LowerId = character.DefaultLowerId;
+        return Ok(new { user });
+    }
+
+    private Reply FacebookLogin(NameValueCollection form, ServerState s)
+    {
+        string token = Str(form, "accessToken");
+        if (token == "" || s.FacebookDown)
+        {
+            return new Reply(Code.FACEBOOK_FAIL, null);
+        }
+        var account = s.FindAccountByToken(token);
+        if (account == null)
+        {
+            account = s.CreateAccount();
+            account.FacebookToken = token;
+        }
+        return Ok(UidSecret(account));
+    }
+}

@@ -1,0 +1,193 @@
+// Stand-in for the game's server (not available here): the in-memory state and settings it answers from.
+// Every access to a ServerState locks it.
+using System.Security.Cryptography;
+
+namespace GameServerStandIn;
+
+public class Ban
+{
+    public bool IsPermanent;
+    public long BannedStart;
+    public int Days;
+
+    public bool IsActive(long now) => IsPermanent || now < BannedStart + Days * 86400L;
+}
+
+public class Account
+{
+    public int Uid;
+    public string Secret;
+    public string AccName;
+    public string AccPwd;
+    public string FacebookToken;
+    public string Session;
+}
+
+public class Fairy
+{
+    public int FairyId;
+    public int Level;
+    public int Copies;
+}
+
+public class Item
+{
+    public int ItemId;
+    public int Level;
+    public List<int> Reforges = new List<int>();
+}
+
+public class FriendRequest
+{
+    public int Uid;
+    public string Name;
+    public int Level;
+}
+
+public class User
+{
+    public int Uid;
+    public string Name;
+    public int Level = 1;
+    public int Exp;
+    public int Coins = 5000;
+    public int Diamonds = 50;
+    public int FairyEggs;
+    public int QualityEggs;
+    public int CharacterId;
+    public int UpperId;
+    public int LowerId;
+    public int CurrentFairyId;
+    public List<Fairy> Fairies = new List<Fairy>();
+    public List<Item> Items = new List<Item>();
+    public List<FriendRequest> FriendRequests = new List<FriendRequest>();
+}
+
+public class Character
+{
+    public int CharacterId;
+    public int Price;
+    public int DefaultUpperId;
+    public int DefaultLowerId;
+    public bool IsAvailable;
+}
+
+public class Achievement
+{
+    public int AchievementId;
+    public int Points;
+    public int RewardType;
+    public int RewardValue;
+}
+
+public class Translation
+{
+    public string TranslationKey;
+    public string Zh;
+    public string En;
+}
+
+public class AdHoc
+{
+    public string ImageUrl;
+    public string LinkUrl;
+}
+
+public class ServerState
+{
+    // Settings (GameServer.Configure sets them by name).
+    public bool Maintenance;
+    public int MinBuildVersion;
+    public string ApiServerAddress;
+    public int NewAccountRetries;
+    public bool NewAccountFail;
+    public bool FacebookDown;
+
+    // Data.
+    public int NextUid = 1;
+    public Dictionary<int, Account> Accounts = new Dictionary<int, Account>();
+    public Dictionary<int, User> Users = new Dictionary<int, User>();
+    public Dictionary<int, Ban> Bans = new Dictionary<int, Ban>();
+    public HashSet<int> RevokedUids = new HashSet<int>();
+    public List<Character> Characters = new List<Character>();
+    public List<Achievement> Achievements = new List<Achievement>();
+    public List<Translation> Translations = new List<Translation>();
+    public List<AdHoc> AdHocs = new List<AdHoc>();
+    public string RacingAdsUrl;
+
+    public ServerState(string address)
+    {
+        ApiServerAddress = address;
+        // 1 DESMOND, 2 LIZ, 3 KAPU, 4 PAGO
+        int[] prices = { 0, 0, 3000, 5000 };
+        for (int id = 1; id <= 4; id++)
+        {
+            Characters.Add(new Character
+            {
+                CharacterId = id, Price = prices[id - 1],
+                DefaultUpperId = 100 + id, DefaultLowerId = 200 + id, IsAvailable = true
+            });
+        }
+        AdHocs.Add(new AdHoc { ImageUrl = address + "/images/adhoc1.png", LinkUrl = address + "/notice/maintenance" });
+        RacingAdsUrl = address + "/images/racingads.png";
+    }
+
+    public static long Now() => DateTimeOffset.UtcNow.ToUnixTimeSeconds();
+
+    public static string NewRandomHex() => RandomNumberGenerator.GetHexString(32, true);
+
+    public Account CreateAccount()
+    {
+        int uid = NextUid++;
+        var account = new Account { Uid = uid, Secret = NewRandomHex() };
+        var user = new User { Uid = uid, Name = "Guest" + uid };
+        for (int itemId = 1; itemId <= 11; itemId++)
+        {
+            user.Items.Add(new Item { ItemId = itemId, Level = 1 });
+        }
+        Accounts[uid] = account;
+        Users[uid] = user;
+        return account;
+    }
+
+    public Account FindAccount(int uid)
+    {
+        Accounts.TryGetValue(uid, out var account);
+        return account;
+    }
+
+    public Account FindAccountByName(string accName) => Accounts.Values.FirstOrDefault(a => a.AccName == accName);
+
+    public Account FindAccountByToken(string token) => Accounts.Values.FirstOrDefault(a => a.FacebookToken == token);
+
+    // The account whose current session is this one, or null.
+    public Account FindSession(int uid, string session)
+    {
+        var account = FindAccount(uid);
+        return account != null && account.Session != null && account.Session == session ? account : null;
+    }
+
+    public Character FindAvailableCharacter(int characterId) =>
+        Characters.FirstOrDefault(c => c.CharacterId == characterId && c.IsAvailable);
+
+    // "UID" bans for good, "UID:DAYS" for DAYS days from now; the uid need not have an account yet.
+    public void SetBan(string value)
+    {
+        string[] parts = value.Split(':');
+        Bans[int.Parse(parts[0])] = parts.Length == 1
+            ? new Ban { IsPermanent = true, BannedStart = Now() }
+            : new Ban { IsPermanent = false, BannedStart = Now(), Days = int.Parse(parts[1]) };
+    }
+
+    // "KEY=TEXT" adds an override with zh = en = TEXT.
+    public void AddTranslation(string value)
+    {
+        int eq = value.IndexOf('=');
+        if (eq < 0)
+        {
+            throw new ArgumentException("translation must be KEY=TEXT: " + value);
+        }
+        string text = value.Substring(eq + 1);
+        Translations.Add(new Translation { TranslationKey = value.Substring(0, eq), Zh = text, En = text });
+    }
+}
