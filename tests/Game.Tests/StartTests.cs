@@ -1,3 +1,4 @@
+using System.Linq;
 using UnityEngine;
 using Xunit;
 
@@ -12,6 +13,8 @@ public class StartTests
         Assert.Contains("view: LANDING", screen);
         Assert.Contains("  v1.0.0", screen);
         Assert.Contains("  Loading game data...", screen);
+        LandingThemeBackground background = UnityHost.Objects.Select(o => o.GetComponent<LandingThemeBackground>()).Single(b => b != null);
+        Assert.Equal(1f, background.backgroundSprite.color.a, 3);
         Assert.Empty(UnityHost.exceptions);
     }
 

@@ -39,6 +39,15 @@ namespace API
 
         protected abstract void OnAPICallback(string apiResult);
 
+        /// <summary>
+        /// The account of a reply that gives its uid and secret.
+        /// </summary>
+        protected static Data.AccountData GetAccountData(string apiResult)
+        {
+            Dictionary<string, object> dataJson = Json.Deserialize(apiResult) as Dictionary<string, object>;
+            return new Data.AccountData(JsonObject.GetInt(dataJson, "uid"), JsonObject.GetString(dataJson, "secret"));
+        }
+
         protected virtual void OnAPICallbackException(int errorCode, string message, object errorObject)
         {
             Debug.LogWarning(GetApiPath() + " failed: " + errorCode + " " + message);

@@ -1,9 +1,6 @@
 namespace API.Facebook
 {
     using System;
-    using System.Collections.Generic;
-    using MiniJSON;
-    using ApiJson;
 
     /// <summary>
     /// The account of a Facebook user, by their access token; the server makes one on first use.
@@ -27,8 +24,7 @@ namespace API.Facebook
 
         protected override void OnAPICallback(string apiResult)
         {
-            Dictionary<string, object> dataJson = Json.Deserialize(apiResult) as Dictionary<string, object>;
-            onSuccess(new Data.AccountData(JsonObject.GetInt(dataJson, "uid"), JsonObject.GetString(dataJson, "secret")));
+            onSuccess(GetAccountData(apiResult));
         }
 
         protected override void OnAPICallbackException(int errorCode, string message, object errorObject)

@@ -1,9 +1,6 @@
 namespace API.User
 {
     using System;
-    using System.Collections.Generic;
-    using MiniJSON;
-    using ApiJson;
 
     /// <summary>
     /// The account of an account name and password. FAIL is a wrong password, CAN_OPEN a name that
@@ -37,8 +34,7 @@ namespace API.User
 
         protected override void OnAPICallback(string apiResult)
         {
-            Dictionary<string, object> dataJson = Json.Deserialize(apiResult) as Dictionary<string, object>;
-            onSuccess(new Data.AccountData(JsonObject.GetInt(dataJson, "uid"), JsonObject.GetString(dataJson, "secret")));
+            onSuccess(GetAccountData(apiResult));
         }
 
         protected override void OnAPICallbackException(int errorCode, string message, object errorObject)

@@ -1,9 +1,6 @@
 namespace API.User
 {
     using System;
-    using System.Collections.Generic;
-    using MiniJSON;
-    using ApiJson;
 
     /// <summary>
     /// A new account with no name. When the server is busy, onRetry asks the caller to try again.
@@ -32,8 +29,7 @@ namespace API.User
 
         protected override void OnAPICallback(string apiResult)
         {
-            Dictionary<string, object> dataJson = Json.Deserialize(apiResult) as Dictionary<string, object>;
-            onSuccess(new Data.AccountData(JsonObject.GetInt(dataJson, "uid"), JsonObject.GetString(dataJson, "secret")));
+            onSuccess(GetAccountData(apiResult));
         }
 
         protected override void OnAPICallbackException(int errorCode, string message, object errorObject)
