@@ -1,6 +1,8 @@
 using UnityEngine;
 using System;
 using System.Globalization;
+using System.Security.Cryptography;
+using System.Text;
 
 public static class Common
 {
@@ -19,6 +21,43 @@ public static class Common
     public static string NumberText(float number)
     {
         return number.ToString("#,0.##", CultureInfo.InvariantCulture);
+    }
+
+    /// <summary>
+    /// "#rrggbb" or "rrggbb", opaque.
+    /// </summary>
+    public static Color HexToColor(string hex)
+    {
+        hex = hex.TrimStart('#');
+        return new Color32(
+            byte.Parse(hex.Substring(0, 2), NumberStyles.HexNumber),
+            byte.Parse(hex.Substring(2, 2), NumberStyles.HexNumber),
+            byte.Parse(hex.Substring(4, 2), NumberStyles.HexNumber),
+            255);
+    }
+
+    /// <summary>
+    /// Rounded to the digits after the point, halves away from zero: Round(2.25f, 1) gives 2.3.
+    /// </summary>
+    public static float Round(float value, int digits)
+    {
+        return (float)Math.Round((decimal)value, digits, MidpointRounding.AwayFromZero);
+    }
+
+    /// <summary>
+    /// The MD5 of the text's UTF-8 bytes, in lowercase hex.
+    /// </summary>
+    public static string MD5String(string input)
+    {
+        using (MD5 md5 = MD5.Create())
+        {
+            StringBuilder output = new StringBuilder();
+            foreach (byte b in md5.ComputeHash(Encoding.UTF8.GetBytes(input)))
+            {
+                output.Append(b.ToString("x2"));
+            }
+            return output.ToString();
+        }
     }
 
     /// <summary>

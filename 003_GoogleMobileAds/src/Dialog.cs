@@ -2,8 +2,9 @@ using UnityEngine;
 using System.Collections.Generic;
 
 /// <summary>
-/// A dialog on screen, built from its setting: the title and subtitle at the top, the object in
-/// the middle, the buttons in a row at the bottom, and the cancel button in the top right corner.
+/// A dialog on screen, built from its setting: the icon above the title, the title and subtitle at
+/// the top, the object in the middle, the buttons in a row at the bottom, and the cancel button in
+/// the top right corner.
 /// </summary>
 public class Dialog : UIComponent
 {
@@ -11,6 +12,7 @@ public class Dialog : UIComponent
     const float HEIGHT = 520f;
 
     public tk2dSlicedSprite backgroundSprite;
+    public tk2dSprite iconSprite;
     public Transform objectContainer_T;
 
     DialogSetting setting;
@@ -29,6 +31,10 @@ public class Dialog : UIComponent
         this.setting = setting;
         backgroundSprite.dimensions = new Vector2(WIDTH, HEIGHT);
         backgroundSprite.anchor = tk2dBaseSprite.Anchor.MiddleCenter;
+        iconSprite.gameObject.SetActive(setting.dialogIcon != null);
+        iconSprite.SetSprite(setting.dialogIcon);
+        iconSprite.scale = Vector3.one * setting.dialogIconScale;
+        iconSprite.transform.localPosition = new Vector3(0f, HEIGHT / 2f, 0f);
 
         Label titleLabel = AddLabel(transform);
         titleLabel.SetText(setting.title).SetSize(11).SetTextAnchor(TextAnchor.UpperCenter).Commit();

@@ -31,11 +31,20 @@ public class DialogSetting
             this.buttonSprite = buttonSprite;
             this.buttonHoverSprite = buttonHoverSprite;
         }
+
+        public ButtonSetting(string text, Action action, string buttonSprite, string buttonHoverSprite, Color textColor, bool dismissDialog)
+            : this(text, action, buttonSprite, buttonHoverSprite)
+        {
+            this.textColor = textColor;
+            this.dismissDialog = dismissDialog;
+        }
     }
 
     public string title = string.Empty;
     public string subTitle = string.Empty;
     public GameObject dialogObject;
+    public string dialogIcon;
+    public float dialogIconScale = 1f;
     public bool hasCancelButton;
     public Action onCancel;
     public readonly List<ButtonSetting> buttons = new List<ButtonSetting>();
@@ -59,9 +68,25 @@ public class DialogSetting
         this.subTitle = Translate.T(subTitle, replacements);
     }
 
+    public void SetObject(GameObject dialogObject)
+    {
+        this.dialogObject = dialogObject;
+    }
+
     public void SetObject(UIComponent dialogComponent)
     {
         dialogObject = dialogComponent.gameObject;
+    }
+
+    public void SetDialogIcon(string spriteName)
+    {
+        SetDialogIcon(spriteName, 1f);
+    }
+
+    public void SetDialogIcon(string spriteName, float scale)
+    {
+        dialogIcon = spriteName;
+        dialogIconScale = scale;
     }
 
     public void SetCancelButton(Action onCancel = null)

@@ -5,10 +5,26 @@ using UnityEngine;
 /// </summary>
 public static class Easing
 {
+    public static float Linear(float from, float to, float t)
+    {
+        return from + (to - from) * t;
+    }
+
+    public static float EaseInCubic(float from, float to, float t)
+    {
+        return from + (to - from) * t * t * t;
+    }
+
     public static float EaseOutCubic(float from, float to, float t)
     {
         t -= 1f;
         return from + (to - from) * (t * t * t + 1f);
+    }
+
+    public static float EaseOutQuint(float from, float to, float t)
+    {
+        t -= 1f;
+        return from + (to - from) * (t * t * t * t * t + 1f);
     }
 
     /// <summary>

@@ -22,6 +22,9 @@ public class GrowButton : Button
     float height = 80f;
     AnchorIds anchor = AnchorIds.MIDDLE_CENTER;
     bool centerIgnoreIcon;
+    TextAlignment textAlignment = TextAlignment.Center;
+    int drawOrder;
+    DrawLayerIds drawLayer = DrawLayerIds.DEFAULT;
     float _alpha = 1f;
 
     public static GrowButton Create(Transform parent)
@@ -38,11 +41,36 @@ public class GrowButton : Button
         }
     }
 
+    public GrowButton SetText(string text)
+    {
+        this.text = text;
+        return this;
+    }
+
     public GrowButton SetText(string text, Color color, float size)
     {
         this.text = text;
         textColor = color;
         textSize = size;
+        return this;
+    }
+
+    /// <summary>
+    /// Where the text sits in the room beside the icon.
+    /// </summary>
+    public GrowButton SetTextAlignment(TextAlignment alignment)
+    {
+        textAlignment = alignment;
+        return this;
+    }
+
+    /// <summary>
+    /// The background draws at the order, the icon and the text above it.
+    /// </summary>
+    public GrowButton SetDrawOrder(int order, DrawLayerIds layer)
+    {
+        drawOrder = order;
+        drawLayer = layer;
         return this;
     }
 
@@ -104,15 +132,23 @@ public class GrowButton : Button
         backgroundSprite.dimensions = new Vector2(width, height);
         backgroundSprite.transform.localPosition = new Vector3(centerX, centerY, 0f);
         backgroundSprite.color = new Color(1f, 1f, 1f, _alpha);
+        backgroundSprite.SortingOrder = drawOrder;
+        backgroundSprite.GetComponent<Renderer>().sortingLayerName = drawLayer.ToString();
 
         iconSprite.gameObject.SetActive(hasIcon);
         iconSprite.SetSprite(iconSpriteName);
         iconSprite.scale = Vector3.one * iconScale;
         iconSprite.transform.localPosition = new Vector3(centerX - width / 2f + iconSize / 2f, centerY, -1f);
         iconSprite.color = new Color(1f, 1f, 1f, _alpha);
+        iconSprite.SortingOrder = drawOrder + 1;
+        iconSprite.GetComponent<Renderer>().sortingLayerName = drawLayer.ToString();
 
-        label.SetText(text).SetColor(new Color(textColor.r, textColor.g, textColor.b, textColor.a * _alpha)).SetSize(textSize).SetTextAnchor(TextAnchor.MiddleCenter).Commit();
-        label.localX = (hasIcon && !centerIgnoreIcon) ? centerX + iconSize / 2f : centerX;
+        // The room for the text: the whole button, or the part beside the icon.
+        float left = centerX - width / 2f + ((hasIcon && !centerIgnoreIcon) ? iconSize : 0f);
+        float right = centerX + width / 2f;
+        TextAnchor textAnchor = textAlignment == TextAlignment.Left ? TextAnchor.MiddleLeft : textAlignment == TextAlignment.Right ? TextAnchor.MiddleRight : TextAnchor.MiddleCenter;
+        label.SetText(text).SetColor(new Color(textColor.r, textColor.g, textColor.b, textColor.a * _alpha)).SetSize(textSize).SetTextAnchor(textAnchor).SetDrawOrder(drawOrder + 2, drawLayer).Commit();
+        label.localX = textAlignment == TextAlignment.Left ? left : textAlignment == TextAlignment.Right ? right : (left + right) / 2f;
         label.localY = centerY;
     }
 

@@ -14,10 +14,23 @@ public class Label : iMono
     TextAnchor textAnchor = TextAnchor.MiddleCenter;
     int order;
     DrawLayerIds layer = DrawLayerIds.DEFAULT;
+    float wordWrapWidth;
 
     public static Label Create(Transform parent)
     {
         return PrefabLoader.Load<Label>(PrefabID.Label_Prefab, parent);
+    }
+
+    /// <summary>
+    /// Sets the draw order and shows it at once.
+    /// </summary>
+    public int drawOrder
+    {
+        set
+        {
+            order = value;
+            Commit();
+        }
     }
 
     public Label SetText(string text)
@@ -59,12 +72,22 @@ public class Label : iMono
         return this;
     }
 
+    /// <summary>
+    /// Lines break at the width; 0 keeps the text on one line.
+    /// </summary>
+    public Label SetWordWarp(float width)
+    {
+        wordWrapWidth = width;
+        return this;
+    }
+
     public void Commit()
     {
         textMesh.text = text.StartsWith("@") ? Translate.T(text) : text;
         textMesh.color = color;
         textMesh.scale = Vector3.one * size;
         textMesh.anchor = textAnchor;
+        textMesh.wordWrapWidth = wordWrapWidth;
         textMesh.SortingOrder = order;
         textMesh.GetComponent<Renderer>().sortingLayerName = layer.ToString();
     }

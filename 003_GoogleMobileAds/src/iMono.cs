@@ -27,4 +27,9 @@ public class iMono : MonoBehaviour
     {
         gameObject.SetActive(active);
     }
+
+    public T InstantiateAt<T>(GameObject prefab, Transform parent) where T : Component
+    {
+        return Common.InstantiateAt<T>(prefab, parent);
+    }
 }

@@ -130,3 +130,20 @@ public class ProductionDataTests
         Assert.Equal("ZH-OK", Translate.T("button.ok"));
     }
 }
+
+/// <summary>The rules of Common that the screens show numbers and colours with.</summary>
+public class CommonTests
+{
+    [Fact]
+    public void CommonFormatsNumbersColoursAndKeys()
+    {
+        Assert.Equal("1,234,567", Common.NumberText(1234567));
+        Assert.Equal("2.5", Common.NumberText(2.5f));
+        Assert.Equal(2.3f, Common.Round(2.25f, 1));
+        Color color = Common.HexToColor("#ff8000");
+        Assert.Equal(1f, color.r);
+        Assert.Equal(128 / 255f, color.g, 5);
+        Assert.Equal(0f, color.b);
+        Assert.Equal("900150983cd24fb0d6963f7d28e17f72", Common.MD5String("abc"));
+    }
+}

@@ -26,7 +26,7 @@ public class StartTests
         TouchManager.OnButtonEvent(view.facebookButton, ButtonEventId.DOWN);
         TouchManager.OnButtonEvent(view.guestButton, ButtonEventId.TAP);
         GameRun.Do("wait 1");
-        Assert.Null(DialogController.current);
+        Assert.False(DialogController.isShowing);
         TouchManager.OnButtonEvent(view.guestButton, ButtonEventId.DOWN);
         TouchManager.OnButtonEvent(view.guestButton, ButtonEventId.TAP);
         Assert.Contains("Play as a Guest?", GameRun.Do("wait 1", "screen"));
