@@ -122,5 +122,7 @@ public class LoginTests
         Assert.Contains("view: HOME", screen);
         Assert.DoesNotContain("[Guest Login]", screen);
         Assert.Equal(CharacterId.LIZ, PlatformCharacter);
+        Assert.True(Game.runtimeData.racingAdsTexture != null);
+        Assert.True(Game.runtimeData.adHocs.Single().texture != null);
     }
 }
