@@ -13,11 +13,9 @@ public static class PrefabLoader
 
     public static T Load<T>(PrefabID prefabId, Transform parent, Vector3 localPosition) where T : Component
     {
-        GameObject obj = (GameObject)Object.Instantiate(Resources.Load("Prefabs/" + prefabId));
-        obj.name = prefabId.ToString();
-        obj.transform.parent = parent;
-        obj.transform.localPosition = localPosition;
-        obj.transform.localScale = Vector3.one;
-        return obj.GetComponent<T>();
+        T component = Common.InstantiateAt<T>((GameObject)Resources.Load("Prefabs/" + prefabId), parent);
+        component.name = prefabId.ToString();
+        component.transform.localPosition = localPosition;
+        return component;
     }
 }

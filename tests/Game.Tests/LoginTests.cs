@@ -64,13 +64,20 @@ public class LoginTests
         Assert.Equal("alice", PPs.userData.accName);
     }
 
-    [Fact]
-    public void AccountLoginWithANameAndItsPasswordSignsIntoThatAccount()
+    /// <summary>From the start to the buttons, with an account "bob_1" of password "pass" on the server.</summary>
+    static Account StartWithAccountBob()
     {
         GameRun.StartToButtons();
         Account account = GameRun.State.CreateAccount();
         account.AccName = "bob_1";
         account.AccPwd = "pass";
+        return account;
+    }
+
+    [Fact]
+    public void AccountLoginWithANameAndItsPasswordSignsIntoThatAccount()
+    {
+        Account account = StartWithAccountBob();
         GameRun.State.Users[account.Uid].CharacterId = 4;
         Assert.Contains("view: HOME", AccountLogin("bob_1", "pass"));
         Assert.Equal(account.Uid, PPs.userData.currentUid);
@@ -80,10 +87,7 @@ public class LoginTests
     [Fact]
     public void AccountLoginWithAWrongPasswordSaysSoAndBringsTheButtonsBack()
     {
-        GameRun.StartToButtons();
-        Account account = GameRun.State.CreateAccount();
-        account.AccName = "bob_1";
-        account.AccPwd = "pass";
+        StartWithAccountBob();
         Assert.Contains("Wrong Password", AccountLogin("bob_1", "other"));
         Assert.Contains("[Account Login]", GameRun.Do("tap OK", "wait 1", "screen"));
     }
