@@ -16,5 +16,9 @@ public enum PrefabID
     Empty_View_Prefab,
     Landing_View_Prefab,
     Home_View_Prefab,
-    Register_SelectCharacter_View_Prefab
+    Register_SelectCharacter_View_Prefab,
+    Fairy_View_Prefab,
+    Item_View_Prefab,
+    Social_FriendRequests_View_Prefab,
+    Gameplay_View_Prefab
 }
