@@ -52,6 +52,13 @@ public static class GameRun
         Do("wait 5");
     }
 
+    /// <summary>From the start to HOME: a guest login that picks Kapu. The guest is user 1.</summary>
+    public static void StartAtHome(params string[] settings)
+    {
+        StartToButtons(settings);
+        Do("tap Guest Login", "wait 1", "tap Play as Guest", "wait 2", "tap Kapu", "wait 2");
+    }
+
     public static ServerState State
     {
         get { return Server.State; }
