@@ -96,9 +96,9 @@ public class Item_InfoPanel : UIComponent { // Item Information panel
 
 /// <summary>
 /// Layout is measured from the right edge: x runs from -mainWidth to 0 and y grows downward from
-/// the title.
+/// the title. A left-side panel is measured from the left edge and swings the other way.
 /// </summary>
-public class Item_InfoPanel_Description : UIComponent { // Item Information / Story panel
+public class DescriptionPanel : UIComponent { // Item Information / Story panel
 
 
 	public tk2dSlicedSprite breakLineSprite;
@@ -111,6 +111,7 @@ public class Item_InfoPanel_Description : UIComponent { // Item Information / St
 	private float mainWidth = 450f;
 	private float titleHeight = 60f;
 	private float contentHeight = 140f;
+	private bool isLeftSide;
 	
 	private Color titleTextColor = Common.HexToColor("#645645");
 	private Color titleBreakLineColor = Common.HexToColor("#aea395");
@@ -121,51 +122,67 @@ public class Item_InfoPanel_Description : UIComponent { // Item Information / St
 	private Color bgColor = new Color(1, 1, 1, 0.9f);
 	
 	
+	/// <summary>
+	/// The size is the whole panel: the title row, then the content box below it; a height of 0
+	/// leaves the title alone.
+	/// </summary>
+	public static DescriptionPanel Create(Transform parent, Vector2 size, string iconSpriteName, bool isLeftSide) {
+		var panel = PrefabLoader.Load<DescriptionPanel>(PrefabID.DescriptionPanel_Prefab, parent);
+		panel.mainWidth = size.x;
+		panel.contentHeight = Mathf.Max(0, size.y - panel.titleHeight - panel.spacing - panel.contentPadding);
+		panel.isLeftSide = isLeftSide;
+		panel.titleIconSprite.SetSprite(iconSpriteName);
+		panel.Setup();
+		return panel;
+	}
+
 	public void Setup() {
 		
+		// A left-side panel runs from 0 to mainWidth instead.
+		float left = isLeftSide ? 0 : -mainWidth;
 		
 		// Title icon sprite.
-		titleIconSprite.transform.localPosition = new Vector3(-mainWidth + (titleHeight / 2f), -(titleHeight / 2f), 0);
+		titleIconSprite.transform.localPosition = new Vector3(left + (titleHeight / 2f), -(titleHeight / 2f), 0);
 		
 		// Story title break line sprite.
 		breakLineSprite.dimensions = new Vector2(mainWidth - titleHeight - spacing, breakLineSprite.dimensions.y);
-		breakLineSprite.transform.localPosition = new Vector3(0, -titleHeight, 0);
+		breakLineSprite.transform.localPosition = new Vector3(left + mainWidth, -titleHeight, 0);
 
 		// Story content background sprite.
 		bgSprite.dimensions = new Vector2(mainWidth, contentHeight);
-		bgSprite.transform.localPosition = new Vector3(0, -titleHeight - spacing, 0);
+		bgSprite.transform.localPosition = new Vector3(left + mainWidth, -titleHeight - spacing, 0);
 
 		
 		// Story title
 		titleLabel = Label.Create(transform);
-		titleLabel.SetText("@ui.item.description");
 		titleLabel.SetSize(9f).SetColor(titleTextColor).SetTextAnchor(TextAnchor.LowerLeft).SetDrawOrder(10, DrawLayerIds.DEFAULT).Commit();
 		// Title starts right of the icon: -450 + 60 + 15 = -375, and sits 15 above the break line
 		// at -45.
-		titleLabel.localX = (-mainWidth + titleHeight + spacing);
+		titleLabel.localX = (left + titleHeight + spacing);
 		titleLabel.localY = (-titleHeight) + contentPadding;
 		
 		// Story content label
 		contentLabel = Label.Create(transform);
 		// Wrap width leaves padding on both sides: 450 - 15 - 15 = 420.
 		contentLabel.SetSize(7f).SetColor(contentTextColor).SetTextAnchor(TextAnchor.UpperLeft).SetDrawOrder(10, DrawLayerIds.DEFAULT).SetWordWarp(mainWidth - contentPadding - contentPadding).Commit();
-		contentLabel.localX = (-mainWidth) + contentPadding;
+		contentLabel.localX = left + contentPadding;
 		contentLabel.localY = -titleHeight - spacing  - contentPadding;
 		
 		walkInOut = 0;
 		
 	}
-	public void Refresh(Data.ItemData itemData) {
+	public void Refresh(string title, string content) {
 
-		contentLabel.SetText(itemData.descriptionText).Commit();
+		titleLabel.SetText(title).Commit();
+		contentLabel.SetText(content).Commit();
 	
 	}
 	public float walkInOut {
 		set {
 			
-			// Swings from 89 degrees (almost edge-on) at 0 to 15 degrees at 1; the main panel
+			// Swings from 89 degrees (almost edge-on) at 0 to 15 degrees at 1; a left-side panel
 			// mirrors this with negative angles.
-			transform.localEulerAngles = new Vector3(0, Mathf.Lerp(89, 15, value), 0);
+			transform.localEulerAngles = new Vector3(0, Mathf.Lerp(89, 15, value) * (isLeftSide ? -1 : 1), 0);
 			
 			
 			titleLabel.SetColor(new Color(titleTextColor.r, titleTextColor.g, titleTextColor.b, value)).Commit();

@@ -34,6 +34,7 @@ public class Item
 {
     public int ItemId;
     public int Level;
+    public int Reforge;
     public List<int> Reforges = new List<int>();
 }
 

@@ -15,6 +15,7 @@ namespace ApiJson
             public CharacterId characterId;
             public int upperId;
             public int lowerId;
+            public List<Dictionary<string, object>> items;
 
             public User(Dictionary<string, object> json)
             {
@@ -23,6 +24,7 @@ namespace ApiJson
                 characterId = (CharacterId)JsonObject.GetInt(json, "characterId");
                 upperId = JsonObject.GetInt(json, "upperId");
                 lowerId = JsonObject.GetInt(json, "lowerId");
+                items = JsonObject.GetList(json, "items");
             }
         }
 

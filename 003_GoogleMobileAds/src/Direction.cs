@@ -1,0 +1,8 @@
+/// <summary>
+/// The way a list runs.
+/// </summary>
+public enum Direction
+{
+    VERTICAL,
+    HORIZONTAL
+}
