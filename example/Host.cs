@@ -19,6 +19,8 @@ public static class Host
         if (!sceneAdded)
         {
             UnityHost.AddScene("Main", () => new GameObject("Game").AddComponent<Game>());
+            // The friend request list's row prefab carries the list object, which its name doesn't tell.
+            UnityHost.prefabComponents["Social_FriendRequests_ListItem_Prefab"] = typeof(Social_FriendRequests_ListObject);
             sceneAdded = true;
         }
         UnityHost.LoadScene(0);

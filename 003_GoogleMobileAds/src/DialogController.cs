@@ -25,6 +25,21 @@ public static class DialogController
     }
 
     /// <summary>
+    /// A player's profile: the name, the level and search key, and the avatar.
+    /// </summary>
+    public static void Show(Data.BaseUser user)
+    {
+        DialogSetting dialogSetting = new DialogSetting();
+        dialogSetting.SetTitle(user.name);
+        dialogSetting.SetSubTitle(Translate.T("keyword.level") + user.level + "   " + user.searchKeyObject.name);
+        UserAvatar avatar = UserAvatar.Create(null, 1.5f);
+        avatar.SetAvatar(user);
+        dialogSetting.SetObject(avatar);
+        dialogSetting.AddButton("@button.ok");
+        Show(dialogSetting);
+    }
+
+    /// <summary>
     /// A dialog with no buttons, dismissed with DismissCurrent.
     /// </summary>
     public static void ShowLoading()

@@ -15,6 +15,7 @@ public class Label : iMono
     int order;
     DrawLayerIds layer = DrawLayerIds.DEFAULT;
     float wordWrapWidth;
+    bool bold;
 
     public static Label Create(Transform parent)
     {
@@ -57,6 +58,15 @@ public class Label : iMono
     public Label SetColor(int r, int g, int b, int a)
     {
         return SetColor(new Color(r / 255f, g / 255f, b / 255f, a / 255f));
+    }
+
+    /// <summary>
+    /// Kept for a bold font; the blank art has one font.
+    /// </summary>
+    public Label SetBold(bool bold)
+    {
+        this.bold = bold;
+        return this;
     }
 
     public Label SetTextAnchor(TextAnchor anchor)

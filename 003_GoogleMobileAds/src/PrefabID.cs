@@ -23,5 +23,8 @@ public enum PrefabID
     Gameplay_View_Prefab,
     DescriptionPanel_Prefab,
     Item_ListObject_Prefab,
-    ListArea_Prefab
+    ListArea_Prefab,
+    Social_FriendRequests_ListItem_Prefab,
+    UserAvatar_Prefab,
+    GameLevelIcon_Prefab
 }

@@ -80,6 +80,7 @@ public class GameServer
                 case "newAccountRetries": s.NewAccountRetries = int.Parse(value); break;
                 case "newAccountFail": s.NewAccountFail = bool.Parse(value); break;
                 case "facebookDown": s.FacebookDown = bool.Parse(value); break;
+                case "friendRequests": s.NewAccountFriendRequests = int.Parse(value); break;
                 case "ban": s.SetBan(value); break;
                 case "revoke": s.RevokedUids.Add(int.Parse(value)); break;
                 case "translation": s.AddTranslation(value); break;
@@ -193,6 +194,8 @@ public class GameServer
             "/user/validate" => Validate,
             "/user/character" => SetCharacter,
             "/facebook/login" => FacebookLogin,
+            "/friend/accept" => AcceptFriend,
+            "/friend/reject" => RejectFriends,
             _ => null
         };
         if (handler == null)
@@ -340,5 +343,42 @@ public class GameServer
             account.FacebookToken = token;
         }
         return Ok(UidSecret(account));
+    }
+
+    // The requester becomes the player's friend; the reply is the requests that are left.
+    private Reply AcceptFriend(NameValueCollection form, ServerState s)
+    {
+        var account = s.FindSession(Int(form, "uid"), Str(form, "session"));
+        if (account == null)
+        {
+            return new Reply(Code.UID_SECRET_FAIL, null);
+        }
+        var user = s.Users[account.Uid];
+        var request = user.FriendRequests.FirstOrDefault(r => r.Uid == Int(form, "friendUid"));
+        if (request == null)
+        {
+            return new Reply(Code.INVALID, null);
+        }
+        user.FriendRequests.Remove(request);
+        user.Friends.Add(request.Uid);
+        return Ok(new { friendRequests = user.FriendRequests });
+    }
+
+    // Every uid must have a request pending, or none is rejected; the reply is the requests that are left.
+    private Reply RejectFriends(NameValueCollection form, ServerState s)
+    {
+        var account = s.FindSession(Int(form, "uid"), Str(form, "session"));
+        if (account == null)
+        {
+            return new Reply(Code.UID_SECRET_FAIL, null);
+        }
+        var user = s.Users[account.Uid];
+        var uids = Str(form, "friendUids").Split(',', StringSplitOptions.RemoveEmptyEntries).Select(uid => int.Parse(uid)).ToList();
+        if (uids.Count == 0 || uids.Any(uid => !user.FriendRequests.Any(r => r.Uid == uid)))
+        {
+            return new Reply(Code.INVALID, null);
+        }
+        user.FriendRequests.RemoveAll(r => uids.Contains(r.Uid));
+        return Ok(new { friendRequests = user.FriendRequests });
     }
 }

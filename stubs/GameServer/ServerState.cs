@@ -43,6 +43,7 @@ public class FriendRequest
     public int Uid;
     public string Name;
     public int Level;
+    public int CharacterId;
 }
 
 public class User
@@ -62,6 +63,7 @@ public class User
     public List<Fairy> Fairies = new List<Fairy>();
     public List<Item> Items = new List<Item>();
     public List<FriendRequest> FriendRequests = new List<FriendRequest>();
+    public List<int> Friends = new List<int>();
 }
 
 public class Character
@@ -103,9 +105,11 @@ public class ServerState
     public int NewAccountRetries;
     public bool NewAccountFail;
     public bool FacebookDown;
+    public int NewAccountFriendRequests;
 
     // Data.
     public int NextUid = 1;
+    public int NextRequesterUid = 1001;
     public Dictionary<int, Account> Accounts = new Dictionary<int, Account>();
     public Dictionary<int, User> Users = new Dictionary<int, User>();
     public Dictionary<int, Ban> Bans = new Dictionary<int, Ban>();
@@ -145,6 +149,15 @@ public class ServerState
         for (int itemId = 1; itemId <= 11; itemId++)
         {
             user.Items.Add(new Item { ItemId = itemId, Level = 1 });
+        }
+        // Friend requests from racers with no account here: names, levels and characters vary.
+        for (int i = 0; i < NewAccountFriendRequests; i++)
+        {
+            int requesterUid = NextRequesterUid++;
+            user.FriendRequests.Add(new FriendRequest
+            {
+                Uid = requesterUid, Name = "Racer" + requesterUid, Level = 1 + requesterUid % 10, CharacterId = 1 + requesterUid % 4
+            });
         }
         Accounts[uid] = account;
         Users[uid] = user;

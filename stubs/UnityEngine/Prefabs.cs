@@ -25,6 +25,7 @@ namespace UnityEngine
         /// <summary>The type that a placeholder copy adds when asked for this one.</summary>
         internal static Type ConcreteType(Type asked, string placeholderName)
         {
+            if (UnityHost.prefabComponents.TryGetValue(placeholderName, out Type declared) && asked.IsAssignableFrom(declared)) return declared;
             if (!asked.IsAbstract && !asked.IsInterface) return asked;
             string key = placeholderName.EndsWith("Prefab") ? placeholderName.Substring(0, placeholderName.Length - 6) : placeholderName;
             key = key.Replace("_", "");

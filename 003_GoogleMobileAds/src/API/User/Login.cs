@@ -6,10 +6,10 @@ namespace API.User
     using ApiJson;
 
     /// <summary>
-    /// Signs the account in. On success the session is kept in PPs, the player and the ad pictures
-    /// are kept in the runtime data, and onSuccess is told whether the account has picked its
-    /// character yet. An account name and password, when given, must match the account's, or are
-    /// taken as its own when it has none.
+    /// Signs the account in. On success the session is kept in PPs, the player, its friend requests
+    /// and the ad pictures are kept in the runtime data, and onSuccess is told whether the account
+    /// has picked its character yet. An account name and password, when given, must match the
+    /// account's, or are taken as its own when it has none.
     /// </summary>
     public class Login : APIBase
     {
@@ -50,6 +50,7 @@ namespace API.User
             PPs.userData.currentSession = JsonObject.GetString(dataJson, "session");
 
             Game.runtimeData.UpdateUser(new GameApi.User(dataJson["user"] as Dictionary<string, object>));
+            Game.runtimeData.UpdateFriendRequests(JsonObject.GetList(dataJson["user"] as Dictionary<string, object>, "friendRequests"));
             Game.runtimeData.adHocs = new List<AdHoc>();
             foreach (Dictionary<string, object> adHoc in JsonObject.GetList(dataJson, "adHocs"))
             {
