@@ -1,26 +1,26 @@
 using UnityEngine;
 
 /// <summary>
-/// A player's picture: the avatar icon of the player's character.
+/// A racer's picture: its character's icon.
 /// </summary>
 public class UserAvatar : UIComponent
 {
-    public MeshRenderer avatarRenderer;
+    public tk2dSprite avatarSprite;
 
     public static UserAvatar Create(Transform parent, float scale)
     {
-        UserAvatar avatar = PrefabLoader.Load<UserAvatar>(PrefabID.UserAvatar_Prefab, parent);
-        avatar.transform.localScale = Vector3.one * scale;
+        UserAvatar avatar = UIComponentPool.Load<UserAvatar>(PrefabID.UserAvatar_Prefab, parent);
+        avatar.transform.localScale = new Vector3(scale, scale, scale);
         return avatar;
     }
 
     public int drawOrder
     {
-        set { avatarRenderer.sortingOrder = value; }
+        set { avatarSprite.SortingOrder = value; }
     }
 
     public void SetAvatar(Data.BaseUser user)
     {
-        avatarRenderer.material.mainTexture = RSProductionData.Get().characterSettingPresetDict[user.characterId].avatarIconTexture;
+        avatarSprite.SetSprite(RSProductionData.Get().characterSettingPresetDict[user.characterId].uiIconSpriteName);
     }
 }

@@ -46,7 +46,7 @@ public class FriendRequestTests
         Assert.True(screen.IndexOf("[Reject All]") < screen.IndexOf("[Racer1001]"));
         Assert.Contains("[Racer1002]\n  [1002]\n  [Lv.3]", screen.Replace("\r", ""));
         // Racer1002 races as Kapu.
-        Assert.Equal("AvatarIcon_Kapu", rows[2].GetComponentInChildren<UserAvatar>().avatarRenderer.material.mainTexture.name);
+        Assert.Equal("UI_Icon_Kapu", rows[2].GetComponentInChildren<UserAvatar>().avatarSprite.spriteName);
         Assert.Empty(UnityHost.exceptions);
     }
 
