@@ -145,7 +145,8 @@ public class BackgroundController : iMono {
 	
 	void _SetBrightness( bool darken ) {
 		// Only the bright main theme supports dimming; for any other id this call does nothing.
-		if( currentBackgroundId == BackgroundId.MAIN_THEME_BRIGHT )
+		// While the bright theme fades in, the outgoing template is still current and is left alone.
+		if( currentBackgroundId == BackgroundId.MAIN_THEME_BRIGHT && currentTemplate is MainThemeBrightBackground )
 			( (MainThemeBrightBackground)currentTemplate ).SetBrightness( darken );
 	}
 }

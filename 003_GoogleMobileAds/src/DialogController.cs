@@ -22,6 +22,7 @@ public static class DialogController
     {
         DismissCurrent();
         currentDialog = Dialog.Create(dialog);
+        BackgroundController.SetBrightness(true);
     }
 
     /// <summary>
@@ -40,6 +41,7 @@ public static class DialogController
         {
             Object.Destroy(currentDialog.gameObject);
             currentDialog = null;
+            BackgroundController.SetBrightness(false);
         }
     }
 

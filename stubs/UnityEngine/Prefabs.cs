@@ -117,7 +117,8 @@ namespace UnityEngine
                 child.transform.parent = parent;
                 return t == typeof(Transform) ? child.transform : child.AddComponent(t);
             }
-            if (t == typeof(Gradient) || IsSerializableClass(t)) return New(t);
+            // Blank assets: a render texture, a texture or a material that the inspector would set.
+            if (t == typeof(Gradient) || typeof(Texture).IsAssignableFrom(t) || t == typeof(Material) || IsSerializableClass(t)) return New(t);
             return null;
         }
 
