@@ -1,4 +1,5 @@
 public enum AchievementRewardType
 {
-    COINS
+    COINS,
+    DIAMONDS
 }

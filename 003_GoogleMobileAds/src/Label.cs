@@ -15,6 +15,7 @@ public class Label : iMono
     int order;
     DrawLayerIds layer = DrawLayerIds.DEFAULT;
     float wordWrapWidth;
+    bool bold;
 
     public static Label Create(Transform parent)
     {
@@ -78,6 +79,15 @@ public class Label : iMono
     public Label SetWordWarp(float width)
     {
         wordWrapWidth = width;
+        return this;
+    }
+
+    /// <summary>
+    /// Kept only: the text mesh has no bold face.
+    /// </summary>
+    public Label SetBold(bool bold)
+    {
+        this.bold = bold;
         return this;
     }
 

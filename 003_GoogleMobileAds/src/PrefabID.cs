@@ -20,5 +20,8 @@ public enum PrefabID
     Fairy_View_Prefab,
     Item_View_Prefab,
     Social_FriendRequests_View_Prefab,
-    Gameplay_View_Prefab
+    Gameplay_View_Prefab,
+    AdsButton_Prefab,
+    DialogPresetIcon_Prefab,
+    RewardIcon_Prefab
 }

@@ -15,6 +15,8 @@ namespace ApiJson
             public CharacterId characterId;
             public int upperId;
             public int lowerId;
+            public int coins;
+            public int diamonds;
 
             public User(Dictionary<string, object> json)
             {
@@ -23,6 +25,22 @@ namespace ApiJson
                 characterId = (CharacterId)JsonObject.GetInt(json, "characterId");
                 upperId = JsonObject.GetInt(json, "upperId");
                 lowerId = JsonObject.GetInt(json, "lowerId");
+                coins = JsonObject.GetInt(json, "coins");
+                diamonds = JsonObject.GetInt(json, "diamonds");
+            }
+        }
+
+        public class Reward
+        {
+            public int rewardId;
+            public int rewardTypeId;
+            public int rewardValue1;
+
+            public Reward(Dictionary<string, object> json)
+            {
+                rewardId = JsonObject.GetInt(json, "rewardId");
+                rewardTypeId = JsonObject.GetInt(json, "rewardTypeId");
+                rewardValue1 = JsonObject.GetInt(json, "rewardValue1");
             }
         }
 

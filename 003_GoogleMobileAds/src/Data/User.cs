@@ -7,6 +7,8 @@ namespace Data
     {
         public int uid;
         public string name;
+        public int coins;
+        public int diamonds;
 
         /// <summary>
         /// Null until the player has picked a character.
@@ -17,6 +19,8 @@ namespace Data
         {
             uid = userJson.uid;
             name = userJson.name;
+            coins = userJson.coins;
+            diamonds = userJson.diamonds;
             if (userJson.characterId != CharacterId.NONE)
             {
                 currentCharacter = new Character(new OutlookSet(userJson.characterId, userJson.upperId, userJson.lowerId));

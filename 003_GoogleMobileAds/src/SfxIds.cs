@@ -1,0 +1,4 @@
+public enum SfxIds
+{
+    UI_UNBOX
+}

@@ -1,0 +1,6 @@
+public class StageSetting
+{
+    public enum GameModeIds
+    {
+    }
+}
