@@ -48,7 +48,9 @@ public class Game : MonoBehaviour
 
         activity = Add<Activity>("Activity", transform);
         activity.characterPlatformControl = Add<CharacterPlatformControl>("CharacterPlatformControl", activity.platformCameraContainer_T);
-        Add<AdsController>("AdsController", null);
+        AdsController adsController = Add<AdsController>("AdsController", null);
+        GameObject ads = adsController.gameObject;
+        adsController.serviceList.AddRange(new AdsService[] { ads.AddComponent<AdmobService>(), ads.AddComponent<UnityAdsService>(), ads.AddComponent<SupersonicService>() });
         Add<DebuggerCommands>("DebuggerCommands", transform);
 
         activity.Setup();

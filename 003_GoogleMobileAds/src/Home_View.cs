@@ -9,6 +9,7 @@ using System.Collections.Generic;
 public class Home_View : View
 {
     readonly Dictionary<Button, ViewIndex> screenButtons = new Dictionary<Button, ViewIndex>();
+    AdsButton adsButton;
 
     protected override ViewIndex _GetViewIndex()
     {
@@ -23,6 +24,8 @@ public class Home_View : View
         AddScreenButton("@ui.home.items", ViewIndex.ITEM);
         AddScreenButton("@ui.home.friendRequests", ViewIndex.SOCIAL_FRIENDREQUESTS);
         AddScreenButton("@ui.home.race", ViewIndex.GAMEPLAY);
+        adsButton = PrefabLoader.Load<AdsButton>(PrefabID.AdsButton_Prefab, transform);
+        adsButton.Setup();
 
         base.OnPreLoading(onComplete);
     }
@@ -45,6 +48,10 @@ public class Home_View : View
         if (screenButtons.TryGetValue(button, out viewIndex))
         {
             ViewController.SwitchView(viewIndex);
+        }
+        else if (button == adsButton.button)
+        {
+            adsButton.OnButtonTap(button);
         }
     }
 }

@@ -28,6 +28,10 @@ public class UnityAdsService : AdsService
 
 	public override void RequestAds()
 	{
+		if (isAvailible ())
+			OnAdsLoadSuccess ();
+		else
+			OnAdsLoadFail (null);
 	}
 
 
