@@ -1,9 +1,11 @@
 using System;
+using System.Globalization;
 using GameServerStandIn;
 
 /// <summary>
 /// Starts the server stand-in at the address that the game's data asset names, with the settings
-/// given as key=value arguments, then starts the game and reads commands from standard input.
+/// given as key=value arguments (adWatchSeconds sets the ad stand-ins' watched time), then starts
+/// the game and reads commands from standard input.
 /// </summary>
 public static class Program
 {
@@ -13,7 +15,8 @@ public static class Program
         foreach (string arg in args)
         {
             string[] setting = arg.Split(new[] { '=' }, 2);
-            server.Configure(setting[0], setting.Length > 1 ? setting[1] : string.Empty);
+            if (setting[0] == "adWatchSeconds") AdStandIn.watchSeconds = float.Parse(setting[1], CultureInfo.InvariantCulture);
+            else server.Configure(setting[0], setting.Length > 1 ? setting[1] : string.Empty);
         }
 
         Host.Start();

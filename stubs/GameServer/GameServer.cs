@@ -2,6 +2,7 @@
 // from an in-memory ServerState. POST paths take a form body and answer {"code","message","data"} JSON.
 using System.Collections.Specialized;
 using System.Net;
+using System.Security.Cryptography;
 using System.Text;
 using System.Text.Json;
 using System.Text.RegularExpressions;
@@ -80,6 +81,8 @@ public class GameServer
                 case "newAccountRetries": s.NewAccountRetries = int.Parse(value); break;
                 case "newAccountFail": s.NewAccountFail = bool.Parse(value); break;
                 case "facebookDown": s.FacebookDown = bool.Parse(value); break;
+                case "admobAds": s.AdmobAds = bool.Parse(value); break;
+                case "admobRefuseClaims": s.AdmobRefuseClaims = bool.Parse(value); break;
                 case "ban": s.SetBan(value); break;
                 case "revoke": s.RevokedUids.Add(int.Parse(value)); break;
                 case "translation": s.AddTranslation(value); break;
@@ -193,6 +196,8 @@ public class GameServer
             "/user/validate" => Validate,
             "/user/character" => SetCharacter,
             "/facebook/login" => FacebookLogin,
+            "/admob/view" => AdmobView,
+            "/admob/claim" => AdmobClaim,
             _ => null
         };
         if (handler == null)
@@ -340,5 +345,42 @@ public class GameServer
             account.FacebookToken = token;
         }
         return Ok(UidSecret(account));
+    }
+
+    // An ad when the game has one to show and the ads are on; either way the next reward in turn.
+    private Reply AdmobView(NameValueCollection form, ServerState s)
+    {
+        var account = s.FindSession(Int(form, "uid"), Str(form, "session"));
+        if (account == null)
+        {
+            return new Reply(Code.UID_SECRET_FAIL, null);
+        }
+        return Ok(new { ads = s.AdmobAds && Str(form, "haveAds") == "true", reward = s.OfferReward(account.Uid) });
+    }
+
+    // The key is the MD5 of the offered reward's id, type and value; the reward is granted once.
+    private Reply AdmobClaim(NameValueCollection form, ServerState s)
+    {
+        var account = s.FindSession(Int(form, "uid"), Str(form, "session"));
+        if (account == null)
+        {
+            return new Reply(Code.UID_SECRET_FAIL, null);
+        }
+        if (s.AdmobRefuseClaims || !s.OfferedRewards.TryGetValue(account.Uid, out var reward)
+            || Str(form, "key") != Convert.ToHexStringLower(MD5.HashData(Encoding.UTF8.GetBytes("" + reward.RewardId + reward.RewardTypeId + reward.RewardValue1))))
+        {
+            return new Reply(Code.INVALID, null);
+        }
+        s.OfferedRewards.Remove(account.Uid);
+        var user = s.Users[account.Uid];
+        if (reward.RewardTypeId == 1)
+        {
+            user.Diamonds += reward.RewardValue1;
+        }
+        else
+        {
+            user.Coins += reward.RewardValue1;
+        }
+        return Ok(new { user });
     }
 }

@@ -93,6 +93,14 @@ public class AdHoc
     public string LinkUrl;
 }
 
+// A reward of the free-reward button: RewardTypeId 0 is coins, 1 diamonds.
+public class Reward
+{
+    public int RewardId;
+    public int RewardTypeId;
+    public int RewardValue1;
+}
+
 public class ServerState
 {
     // Settings (GameServer.Configure sets them by name).
@@ -102,6 +110,8 @@ public class ServerState
     public int NewAccountRetries;
     public bool NewAccountFail;
     public bool FacebookDown;
+    public bool AdmobAds = true;
+    public bool AdmobRefuseClaims;
 
     // Data.
     public int NextUid = 1;
@@ -114,6 +124,14 @@ public class ServerState
     public List<Translation> Translations = new List<Translation>();
     public List<AdHoc> AdHocs = new List<AdHoc>();
     public string RacingAdsUrl;
+    // The free rewards in turn, and the one each user was offered last (uid -> reward).
+    public List<Reward> AdmobRewards = new List<Reward>
+    {
+        new Reward { RewardTypeId = 0, RewardValue1 = 200 },
+        new Reward { RewardTypeId = 1, RewardValue1 = 5 }
+    };
+    public int NextRewardId = 1;
+    public Dictionary<int, Reward> OfferedRewards = new Dictionary<int, Reward>();
 
     public ServerState(string address)
     {
@@ -169,6 +187,15 @@ public class ServerState
 
     public Character FindAvailableCharacter(int characterId) =>
         Characters.FirstOrDefault(c => c.CharacterId == characterId && c.IsAvailable);
+
+    // The next free reward in turn, offered to the user until it is claimed.
+    public Reward OfferReward(int uid)
+    {
+        Reward next = AdmobRewards[(NextRewardId - 1) % AdmobRewards.Count];
+        Reward reward = new Reward { RewardId = NextRewardId++, RewardTypeId = next.RewardTypeId, RewardValue1 = next.RewardValue1 };
+        OfferedRewards[uid] = reward;
+        return reward;
+    }
 
     // "UID" bans for good, "UID:DAYS" for DAYS days from now; the uid need not have an account yet.
     public void SetBan(string value)
