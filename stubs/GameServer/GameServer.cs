@@ -83,6 +83,7 @@ public class GameServer
                 case "ban": s.SetBan(value); break;
                 case "revoke": s.RevokedUids.Add(int.Parse(value)); break;
                 case "translation": s.AddTranslation(value); break;
+                case "coins": s.StartCoins = int.Parse(value); break;
                 default: throw new ArgumentException("unknown setting: " + key);
             }
         }
@@ -193,6 +194,9 @@ public class GameServer
             "/user/validate" => Validate,
             "/user/character" => SetCharacter,
             "/facebook/login" => FacebookLogin,
+            "/item/powerup" => ItemPowerUp,
+            "/item/reforge" => ItemReforge,
+            "/item/switchreforge" => ItemSwitchReforge,
             _ => null
         };
         if (handler == null)
@@ -341,4 +345,75 @@ public class GameServer
         }
         return Ok(UidSecret(account));
     }
+
+    // The item calls answer the user with the item changed: INVALID for a wrong item, level or
+    // reforge, FAIL for too few coins.
+    private Reply ItemCall(NameValueCollection form, ServerState s, Func<User, Item, ItemPrices, Reply> change)
+    {
+        var account = s.FindSession(Int(form, "uid"), Str(form, "session"));
+        if (account == null)
+        {
+            return new Reply(Code.UID_SECRET_FAIL, null);
+        }
+        var user = s.Users[account.Uid];
+        var item = user.Items.FirstOrDefault(i => i.ItemId == Int(form, "itemId"));
+        if (item == null || !s.ItemPrices.TryGetValue(item.ItemId, out var prices))
+        {
+            return new Reply(Code.INVALID, null);
+        }
+        return change(user, item, prices) ?? Ok(new { user });
+    }
+
+    private static Reply Pay(User user, int price)
+    {
+        if (user.Coins < price)
+        {
+            return new Reply(Code.FAIL, null);
+        }
+        user.Coins -= price;
+        return null;
+    }
+
+    private Reply ItemPowerUp(NameValueCollection form, ServerState s) => ItemCall(form, s, (user, item, prices) =>
+    {
+        if (item.Level >= prices.LevelPrices.Length)
+        {
+            return new Reply(Code.INVALID, null);
+        }
+        var refused = Pay(user, prices.LevelPrices[item.Level - 1]);
+        if (refused == null)
+        {
+            item.Level++;
+        }
+        return refused;
+    });
+
+    // Unlocks a reforge of an item at its top level and makes it the item's reforge.
+    private Reply ItemReforge(NameValueCollection form, ServerState s) => ItemCall(form, s, (user, item, prices) =>
+    {
+        int reforgeId = Int(form, "reforgeId");
+        if (reforgeId < 1 || reforgeId > prices.ReforgePrices.Length || item.Reforges.Contains(reforgeId) || item.Level < prices.LevelPrices.Length)
+        {
+            return new Reply(Code.INVALID, null);
+        }
+        var refused = Pay(user, prices.ReforgePrices[reforgeId - 1]);
+        if (refused == null)
+        {
+            item.Reforges.Add(reforgeId);
+            item.Reforge = reforgeId;
+        }
+        return refused;
+    });
+
+    // Makes an unlocked reforge, or none (0), the item's reforge.
+    private Reply ItemSwitchReforge(NameValueCollection form, ServerState s) => ItemCall(form, s, (user, item, prices) =>
+    {
+        int reforgeId = Int(form, "reforgeId");
+        if (reforgeId != 0 && !item.Reforges.Contains(reforgeId))
+        {
+            return new Reply(Code.INVALID, null);
+        }
+        item.Reforge = reforgeId;
+        return null;
+    });
 }

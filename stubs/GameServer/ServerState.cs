@@ -1,6 +1,7 @@
 // Stand-in for the game's server (not available here): the in-memory state and settings it answers from.
 // Every access to a ServerState locks it.
 using System.Security.Cryptography;
+using System.Text.Json;
 
 namespace GameServerStandIn;
 
@@ -36,6 +37,30 @@ public class Item
     public int Level;
     public int Reforge;
     public List<int> Reforges = new List<int>();
+}
+
+// What an item's levels and reforges cost: the prices in the game's data asset, as the server's
+// database holds them. A level's price buys the next level; the last level is the top.
+public class ItemPrices
+{
+    public int[] LevelPrices;
+    public int[] ReforgePrices;
+
+    public static Dictionary<int, ItemPrices> Load()
+    {
+        string path = Path.Combine(AppContext.BaseDirectory, "Resources", "RunningStrikeProductionData.json");
+        using var document = JsonDocument.Parse(File.ReadAllText(path));
+        return document.RootElement.GetProperty("itemPresets").EnumerateArray().ToDictionary(
+            preset => preset.GetProperty("id").GetInt32(),
+            preset => new ItemPrices
+            {
+                LevelPrices = Prices(preset, "levelSettings"),
+                ReforgePrices = Prices(preset, "reforgeSettings")
+            });
+    }
+
+    private static int[] Prices(JsonElement preset, string settings) =>
+        preset.GetProperty(settings).EnumerateArray().Select(setting => setting.GetProperty("price").GetInt32()).ToArray();
 }
 
 public class FriendRequest
@@ -103,6 +128,7 @@ public class ServerState
     public int NewAccountRetries;
     public bool NewAccountFail;
     public bool FacebookDown;
+    public int StartCoins = 5000;
 
     // Data.
     public int NextUid = 1;
@@ -115,6 +141,7 @@ public class ServerState
     public List<Translation> Translations = new List<Translation>();
     public List<AdHoc> AdHocs = new List<AdHoc>();
     public string RacingAdsUrl;
+    public Dictionary<int, ItemPrices> ItemPrices = GameServerStandIn.ItemPrices.Load();
 
     public ServerState(string address)
     {
@@ -141,7 +168,7 @@ public class ServerState
     {
         int uid = NextUid++;
         var account = new Account { Uid = uid, Secret = NewRandomHex() };
-        var user = new User { Uid = uid, Name = "Guest" + uid };
+        var user = new User { Uid = uid, Name = "Guest" + uid, Coins = StartCoins };
         for (int itemId = 1; itemId <= 11; itemId++)
         {
             user.Items.Add(new Item { ItemId = itemId, Level = 1 });
