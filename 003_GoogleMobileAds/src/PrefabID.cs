@@ -23,5 +23,8 @@ public enum PrefabID
     Gameplay_View_Prefab,
     AdsButton_Prefab,
     DialogPresetIcon_Prefab,
-    RewardIcon_Prefab
+    RewardIcon_Prefab,
+    DescriptionPanel_Prefab,
+    Item_ListObject_Prefab,
+    ListArea_Prefab
 }

@@ -17,6 +17,7 @@ namespace ApiJson
             public int lowerId;
             public int coins;
             public int diamonds;
+            public List<Dictionary<string, object>> items;
 
             public User(Dictionary<string, object> json)
             {
@@ -27,6 +28,7 @@ namespace ApiJson
                 lowerId = JsonObject.GetInt(json, "lowerId");
                 coins = JsonObject.GetInt(json, "coins");
                 diamonds = JsonObject.GetInt(json, "diamonds");
+                items = JsonObject.GetList(json, "items");
             }
         }
 
