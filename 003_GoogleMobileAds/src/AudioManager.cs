@@ -1,10 +1,16 @@
 public static class AudioManager
 {
     static readonly BgmPlayer _bgm = new BgmPlayer();
+    static readonly SfxPlayer _sfx = new SfxPlayer();
 
     public static BgmPlayer bgm
     {
         get { return _bgm; }
+    }
+
+    public static SfxPlayer sfx
+    {
+        get { return _sfx; }
     }
 
     /// <summary>

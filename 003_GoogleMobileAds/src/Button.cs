@@ -5,6 +5,11 @@ using UnityEngine;
 /// </summary>
 public class Button : UIComponent
 {
+    /// <summary>
+    /// Whether a touch passes through this button to what is behind it.
+    /// </summary>
+    public bool isPenetrable;
+
     protected virtual void OnMouseDown()
     {
         TouchManager.OnButtonEvent(this, ButtonEventId.DOWN);

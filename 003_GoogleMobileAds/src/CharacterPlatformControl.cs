@@ -1,8 +1,8 @@
 using Data;
 
 /// <summary>
-/// Holds the platform that shows the player's character outside of races. It is hidden until it
-/// is given a character.
+/// Holds the platform that shows the player's character, with the player's fairy, outside of
+/// races. It is hidden until it is given a character.
 /// </summary>
 public class CharacterPlatformControl : iMono
 {
@@ -17,6 +17,7 @@ public class CharacterPlatformControl : iMono
     public void Setup(OutlookSet outlookSet)
     {
         characterPlatform.Setup(outlookSet);
+        characterPlatform.SetupFairy(Game.runtimeData.user.currentFairyId);
         characterPlatform.SetActive(true);
     }
 }

@@ -11,10 +11,16 @@ public class Game : MonoBehaviour
 
     Activity activity;
     readonly RuntimeData _runtimeData = new RuntimeData();
+    readonly Database _database = new Database();
 
     public static RuntimeData runtimeData
     {
         get { return _instance._runtimeData; }
+    }
+
+    public static Database database
+    {
+        get { return _instance._database; }
     }
 
     public static ConfigData Config
@@ -50,6 +56,7 @@ public class Game : MonoBehaviour
         activity.characterPlatformControl = Add<CharacterPlatformControl>("CharacterPlatformControl", activity.platformCameraContainer_T);
         Add<AdsController>("AdsController", null);
         Add<DebuggerCommands>("DebuggerCommands", transform);
+        Add<GameEffects>("GameEffects", transform);
 
         activity.Setup();
         ViewController.SwitchView(ViewIndex.LANDING);

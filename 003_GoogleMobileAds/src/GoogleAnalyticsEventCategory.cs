@@ -3,5 +3,6 @@
 /// </summary>
 public enum GoogleAnalyticsEventCategory
 {
-    GameAccess
+    GameAccess,
+    BuyFairyEggs
 }

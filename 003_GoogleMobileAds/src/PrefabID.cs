@@ -23,5 +23,8 @@ public enum PrefabID
     Gameplay_View_Prefab,
     DescriptionPanel_Prefab,
     Item_ListObject_Prefab,
-    ListArea_Prefab
+    ListArea_Prefab,
+    FairyIcon_Prefab,
+    NavigationButton_Prefab,
+    DialogPresetIcon_Prefab
 }

@@ -16,7 +16,8 @@ public class GameServer
     {
         OK = 0, MAINTENANCE = 100, VERSION_EXPIRED = 101, RETRY = 102, FAIL = 103,
         UID_SECRET_FAIL = 200, BANNED = 201, ACCOUNT_FAIL = 202, WRONG_PASSWORD = 203,
-        ACCOUNT_NOT_FOUND = 204, INVALID = 205, FACEBOOK_FAIL = 206
+        ACCOUNT_NOT_FOUND = 204, INVALID = 205, FACEBOOK_FAIL = 206,
+        INSUFFICIENT = 300, USER_LV_INSUFFICIENT = 301
     }
 
     private record Reply(Code Code, object Data);
@@ -193,6 +194,9 @@ public class GameServer
             "/user/validate" => Validate,
             "/user/character" => SetCharacter,
             "/facebook/login" => FacebookLogin,
+            "/user/fairy/purchase" => FairyPurchase,
+            "/user/fairy/draw" => FairyDraw,
+            "/user/fairy/upgrade" => FairyUpgrade,
             _ => null
         };
         if (handler == null)
@@ -227,7 +231,7 @@ public class GameServer
     private static object UidSecret(Account account) => new { uid = account.Uid, secret = account.Secret };
 
     private Reply GetAll(NameValueCollection form, ServerState s) =>
-        Ok(new { apiServerAddress = s.ApiServerAddress, characters = s.Characters, achievements = s.Achievements });
+        Ok(new { apiServerAddress = s.ApiServerAddress, characters = s.Characters, achievements = s.Achievements, fairyLevels = s.FairyLevels });
 
     private Reply GetTranslation(NameValueCollection form, ServerState s) => Ok(new { translations = s.Translations });
 
@@ -340,5 +344,92 @@ public class GameServer
             account.FacebookToken = token;
         }
         return Ok(UidSecret(account));
+    }
+
+    // The user of the request's session, or null.
+    private static User SessionUser(NameValueCollection form, ServerState s)
+    {
+        var account = s.FindSession(Int(form, "uid"), Str(form, "session"));
+        return account == null ? null : s.Users[account.Uid];
+    }
+
+    // Eggs of type 0 cost 10000 coins, of type 1 10 diamonds; the pack of 11 costs ten times one.
+    private Reply FairyPurchase(NameValueCollection form, ServerState s)
+    {
+        var user = SessionUser(form, s);
+        if (user == null)
+        {
+            return new Reply(Code.UID_SECRET_FAIL, null);
+        }
+        bool quality = Int(form, "eggTypeId") != 0;
+        bool multiple = Str(form, "isMultiple") == "true";
+        int price = (quality ? 10 : 10000) * (multiple ? 10 : 1);
+        if ((quality ? user.Diamonds : user.Coins) < price)
+        {
+            return new Reply(Code.INSUFFICIENT, null);
+        }
+        if (quality)
+        {
+            user.Diamonds -= price;
+            user.QualityEggs += multiple ? 11 : 1;
+        }
+        else
+        {
+            user.Coins -= price;
+            user.FairyEggs += multiple ? 11 : 1;
+        }
+        return Ok(new { user });
+    }
+
+    // Takes an egg of the type and gives a random fairy: a copy of it, and level 1 when it is new.
+    private Reply FairyDraw(NameValueCollection form, ServerState s)
+    {
+        var user = SessionUser(form, s);
+        if (user == null)
+        {
+            return new Reply(Code.UID_SECRET_FAIL, null);
+        }
+        bool quality = Int(form, "eggTypeId") != 0;
+        if ((quality ? user.QualityEggs : user.FairyEggs) == 0)
+        {
+            return new Reply(Code.INSUFFICIENT, null);
+        }
+        if (quality) user.QualityEggs--; else user.FairyEggs--;
+        int fairyId = s.FairyIds[Random.Shared.Next(s.FairyIds.Count)];
+        var fairy = user.Fairies.FirstOrDefault(f => f.FairyId == fairyId);
+        if (fairy == null)
+        {
+            user.Fairies.Add(fairy = new Fairy { FairyId = fairyId, Level = 1 });
+        }
+        fairy.Copies++;
+        return Ok(new { fairyId, user });
+    }
+
+    // Raises a held fairy below the top level, when the user's level, the copies and the coins reach its step.
+    private Reply FairyUpgrade(NameValueCollection form, ServerState s)
+    {
+        var user = SessionUser(form, s);
+        if (user == null)
+        {
+            return new Reply(Code.UID_SECRET_FAIL, null);
+        }
+        var fairy = user.Fairies.FirstOrDefault(f => f.FairyId == Int(form, "fairyId"));
+        if (fairy == null || fairy.Level > s.FairyLevels.Count)
+        {
+            return new Reply(Code.INVALID, null);
+        }
+        var step = s.FairyLevels[fairy.Level - 1];
+        if (user.Level < step.UserLevel)
+        {
+            return new Reply(Code.USER_LV_INSUFFICIENT, null);
+        }
+        if (fairy.Copies < step.Copies || user.Coins < step.Coins)
+        {
+            return new Reply(Code.INSUFFICIENT, null);
+        }
+        fairy.Copies -= step.Copies;
+        user.Coins -= step.Coins;
+        fairy.Level++;
+        return Ok(new { level = fairy.Level, user });
     }
 }

@@ -30,6 +30,14 @@ public class Fairy
     public int Copies;
 }
 
+// What a fairy level takes to reach the next one.
+public class FairyLevel
+{
+    public int Copies;
+    public int UserLevel;
+    public int Coins;
+}
+
 public class Item
 {
     public int ItemId;
@@ -115,6 +123,9 @@ public class ServerState
     public List<Translation> Translations = new List<Translation>();
     public List<AdHoc> AdHocs = new List<AdHoc>();
     public string RacingAdsUrl;
+    // The fairies that eggs give (the data asset's), and the steps of fairy levels 1 to 10.
+    public List<int> FairyIds = new List<int> { 21, 22, 23, 24, 25 };
+    public List<FairyLevel> FairyLevels = new List<FairyLevel>();
 
     public ServerState(string address)
     {
@@ -131,6 +142,10 @@ public class ServerState
         }
         AdHocs.Add(new AdHoc { ImageUrl = address + "/images/adhoc1.png", LinkUrl = address + "/notice/maintenance" });
         RacingAdsUrl = address + "/images/racingads.png";
+        for (int level = 1; level < 10; level++)
+        {
+            FairyLevels.Add(new FairyLevel { Copies = level + 1, UserLevel = 2 * level - 1, Coins = 1000 * level });
+        }
     }
 
     public static long Now() => DateTimeOffset.UtcNow.ToUnixTimeSeconds();

@@ -27,6 +27,8 @@ namespace API
         public const int WRONG_PASSWORD = 203;
         public const int ACCOUNT_NOT_FOUND = 204;
         public const int INVALID = 205;
+        public const int INSUFFICIENT = 300;
+        public const int USER_LV_INSUFFICIENT = 301;
 
         readonly Dictionary<string, string> parameters = new Dictionary<string, string>();
 

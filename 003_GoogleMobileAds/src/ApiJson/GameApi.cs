@@ -16,6 +16,14 @@ namespace ApiJson
             public int upperId;
             public int lowerId;
             public List<Dictionary<string, object>> items;
+            public int level;
+            public int coins;
+            public int diamonds;
+            public int fairyEggs;
+            public int qualityEggs;
+            public int currentFairyId;
+            public Dictionary<int, int> fairyLevels = new Dictionary<int, int>();
+            public Dictionary<int, int> fairyCopies = new Dictionary<int, int>();
 
             public User(Dictionary<string, object> json)
             {
@@ -25,6 +33,17 @@ namespace ApiJson
                 upperId = JsonObject.GetInt(json, "upperId");
                 lowerId = JsonObject.GetInt(json, "lowerId");
                 items = JsonObject.GetList(json, "items");
+                level = JsonObject.GetInt(json, "level");
+                coins = JsonObject.GetInt(json, "coins");
+                diamonds = JsonObject.GetInt(json, "diamonds");
+                fairyEggs = JsonObject.GetInt(json, "fairyEggs");
+                qualityEggs = JsonObject.GetInt(json, "qualityEggs");
+                currentFairyId = JsonObject.GetInt(json, "currentFairyId");
+                foreach (Dictionary<string, object> fairy in JsonObject.GetList(json, "fairies"))
+                {
+                    fairyLevels[JsonObject.GetInt(fairy, "fairyId")] = JsonObject.GetInt(fairy, "level");
+                    fairyCopies[JsonObject.GetInt(fairy, "fairyId")] = JsonObject.GetInt(fairy, "copies");
+                }
             }
         }
 

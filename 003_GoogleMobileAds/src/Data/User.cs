@@ -22,6 +22,21 @@ namespace Data
         /// </summary>
         public Dictionary<int, ItemData> itemDataDict = new Dictionary<int, ItemData>();
 
+        public GameLevel gameLevel;
+        public int coins;
+        public int diamonds;
+        public int fairyEggs;
+        public int qualityEggs;
+        /// <summary>
+        /// 0 when no fairy goes with the player.
+        /// </summary>
+        public int currentFairyId;
+        /// <summary>
+        /// The level and the copies of each fairy that the player holds, by fairy id.
+        /// </summary>
+        public Dictionary<int, int> fairyLvDict;
+        public Dictionary<int, int> fairyCopiesDict;
+
         public User(ApiJson.GameApi.User userJson)
         {
             uid = userJson.uid;
@@ -35,6 +50,42 @@ namespace Data
                 List<int> reforges = ((List<object>)item["reforges"]).ConvertAll(r => Convert.ToInt32(r));
                 itemDataDict[JsonObject.GetInt(item, "itemId")] = new ItemData(JsonObject.GetInt(item, "itemId"), JsonObject.GetInt(item, "level"), JsonObject.GetInt(item, "reforge"), reforges);
             }
+            gameLevel = new GameLevel(userJson.level);
+            coins = userJson.coins;
+            diamonds = userJson.diamonds;
+            fairyEggs = userJson.fairyEggs;
+            qualityEggs = userJson.qualityEggs;
+            currentFairyId = userJson.currentFairyId;
+            fairyLvDict = userJson.fairyLevels;
+            fairyCopiesDict = userJson.fairyCopies;
+        }
+
+        /// <summary>
+        /// onEnough runs when the player has the coins; otherwise the player is told so and
+        /// onNotEnough runs.
+        /// </summary>
+        public void CoinRequire(int coin, Action onEnough, Action onNotEnough)
+        {
+            Require(coins >= coin, "@dialog.coin.notEnough.title", onEnough, onNotEnough);
+        }
+
+        public void DiamondRequire(int diamond, Action onEnough, Action onNotEnough)
+        {
+            Require(diamonds >= diamond, "@dialog.diamond.notEnough.title", onEnough, onNotEnough);
+        }
+
+        static void Require(bool enough, string notEnoughTitle, Action onEnough, Action onNotEnough)
+        {
+            if (enough)
+            {
+                onEnough();
+                return;
+            }
+            DialogSetting dialogSetting = new DialogSetting();
+            dialogSetting.SetTitle(notEnoughTitle);
+            dialogSetting.AddButton("@button.ok", null, true);
+            DialogController.Show(dialogSetting);
+            onNotEnough();
         }
     }
 }

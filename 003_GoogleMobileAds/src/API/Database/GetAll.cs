@@ -6,7 +6,8 @@ namespace API.Database
     using ApiJson;
 
     /// <summary>
-    /// The server's database rows, which update the character and achievement presets. The reply
+    /// The server's database rows, which update the character and achievement presets and the
+    /// fairy level table of Game.database. The reply
     /// also names the API address to use; when it differs from the one in use, the address is
     /// taken and onComplete gets false, so that the caller asks again there.
     /// </summary>
@@ -51,6 +52,7 @@ namespace API.Database
                     preset.UpdateDataFromServer(achievementData);
                 }
             }
+            Game.database.UpdateFairyLevels(JsonObject.GetList(dataJson, "fairyLevels"));
 
             string apiServerAddress = JsonObject.GetString(dataJson, "apiServerAddress");
             bool sameApiAddress = string.IsNullOrEmpty(apiServerAddress) || apiServerAddress == productionData.apiServerAddress;

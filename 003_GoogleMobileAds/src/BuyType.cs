@@ -1,0 +1,8 @@
+/// <summary>
+/// What a price is paid in.
+/// </summary>
+public enum BuyType
+{
+    COIN,
+    DIAMOND
+}
