@@ -82,6 +82,7 @@ public class GameServer
                 case "newAccountFail": s.NewAccountFail = bool.Parse(value); break;
                 case "facebookDown": s.FacebookDown = bool.Parse(value); break;
                 case "ban": s.SetBan(value); break;
+                case "currentFairy": s.CurrentFairies[int.Parse(value.Split(':')[0])] = int.Parse(value.Split(':')[1]); break;
                 case "revoke": s.RevokedUids.Add(int.Parse(value)); break;
                 case "translation": s.AddTranslation(value); break;
                 default: throw new ArgumentException("unknown setting: " + key);

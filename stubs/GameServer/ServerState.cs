@@ -117,6 +117,7 @@ public class ServerState
     public Dictionary<int, Account> Accounts = new Dictionary<int, Account>();
     public Dictionary<int, User> Users = new Dictionary<int, User>();
     public Dictionary<int, Ban> Bans = new Dictionary<int, Ban>();
+    public Dictionary<int, int> CurrentFairies = new Dictionary<int, int>();
     public HashSet<int> RevokedUids = new HashSet<int>();
     public List<Character> Characters = new List<Character>();
     public List<Achievement> Achievements = new List<Achievement>();
@@ -156,7 +157,7 @@ public class ServerState
     {
         int uid = NextUid++;
         var account = new Account { Uid = uid, Secret = NewRandomHex() };
-        var user = new User { Uid = uid, Name = "Guest" + uid };
+        var user = new User { Uid = uid, Name = "Guest" + uid, CurrentFairyId = CurrentFairies.GetValueOrDefault(uid) };
         for (int itemId = 1; itemId <= 11; itemId++)
         {
             user.Items.Add(new Item { ItemId = itemId, Level = 1 });
