@@ -26,5 +26,7 @@ public enum PrefabID
     RewardIcon_Prefab,
     DescriptionPanel_Prefab,
     Item_ListObject_Prefab,
-    ListArea_Prefab
+    ListArea_Prefab,
+    FairyIcon_Prefab,
+    NavigationButton_Prefab
 }

@@ -31,6 +31,14 @@ public class Fairy
     public int Copies;
 }
 
+// What a fairy level takes to reach the next one.
+public class FairyLevel
+{
+    public int Copies;
+    public int UserLevel;
+    public int Coins;
+}
+
 public class Item
 {
     public int ItemId;
@@ -145,6 +153,7 @@ public class ServerState
     public Dictionary<int, Account> Accounts = new Dictionary<int, Account>();
     public Dictionary<int, User> Users = new Dictionary<int, User>();
     public Dictionary<int, Ban> Bans = new Dictionary<int, Ban>();
+    public Dictionary<int, int> CurrentFairies = new Dictionary<int, int>();
     public HashSet<int> RevokedUids = new HashSet<int>();
     public List<Character> Characters = new List<Character>();
     public List<Achievement> Achievements = new List<Achievement>();
@@ -160,6 +169,9 @@ public class ServerState
     public int NextRewardId = 1;
     public Dictionary<int, Reward> OfferedRewards = new Dictionary<int, Reward>();
     public Dictionary<int, ItemPrices> ItemPrices = GameServerStandIn.ItemPrices.Load();
+    // The fairies that eggs give (the data asset's), and the steps of fairy levels 1 to 10.
+    public List<int> FairyIds = new List<int> { 21, 22, 23, 24, 25 };
+    public List<FairyLevel> FairyLevels = new List<FairyLevel>();
 
     public ServerState(string address)
     {
@@ -176,6 +188,10 @@ public class ServerState
         }
         AdHocs.Add(new AdHoc { ImageUrl = address + "/images/adhoc1.png", LinkUrl = address + "/notice/maintenance" });
         RacingAdsUrl = address + "/images/racingads.png";
+        for (int level = 1; level < 10; level++)
+        {
+            FairyLevels.Add(new FairyLevel { Copies = level + 1, UserLevel = 2 * level - 1, Coins = 1000 * level });
+        }
     }
 
     public static long Now() => DateTimeOffset.UtcNow.ToUnixTimeSeconds();
@@ -186,7 +202,7 @@ public class ServerState
     {
         int uid = NextUid++;
         var account = new Account { Uid = uid, Secret = NewRandomHex() };
-        var user = new User { Uid = uid, Name = "Guest" + uid, Coins = StartCoins };
+        var user = new User { Uid = uid, Name = "Guest" + uid, Coins = StartCoins, CurrentFairyId = CurrentFairies.GetValueOrDefault(uid) };
         for (int itemId = 1; itemId <= 11; itemId++)
         {
             user.Items.Add(new Item { ItemId = itemId, Level = 1 });

@@ -18,6 +18,12 @@ namespace ApiJson
             public int coins;
             public int diamonds;
             public List<Dictionary<string, object>> items;
+            public int level;
+            public int fairyEggs;
+            public int qualityEggs;
+            public int currentFairyId;
+            public Dictionary<int, int> fairyLevels = new Dictionary<int, int>();
+            public Dictionary<int, int> fairyCopies = new Dictionary<int, int>();
 
             public User(Dictionary<string, object> json)
             {
@@ -29,6 +35,15 @@ namespace ApiJson
                 coins = JsonObject.GetInt(json, "coins");
                 diamonds = JsonObject.GetInt(json, "diamonds");
                 items = JsonObject.GetList(json, "items");
+                level = JsonObject.GetInt(json, "level");
+                fairyEggs = JsonObject.GetInt(json, "fairyEggs");
+                qualityEggs = JsonObject.GetInt(json, "qualityEggs");
+                currentFairyId = JsonObject.GetInt(json, "currentFairyId");
+                foreach (Dictionary<string, object> fairy in JsonObject.GetList(json, "fairies"))
+                {
+                    fairyLevels[JsonObject.GetInt(fairy, "fairyId")] = JsonObject.GetInt(fairy, "level");
+                    fairyCopies[JsonObject.GetInt(fairy, "fairyId")] = JsonObject.GetInt(fairy, "copies");
+                }
             }
         }
 
