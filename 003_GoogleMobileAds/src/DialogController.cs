@@ -22,6 +22,7 @@ public static class DialogController
     {
         DismissCurrent();
         currentDialog = Dialog.Create(dialog);
+        BackgroundController.SetBrightness(true);
     }
 
     /// <summary>
@@ -31,7 +32,7 @@ public static class DialogController
     {
         DialogSetting dialogSetting = new DialogSetting();
         dialogSetting.SetTitle(user.name);
-        dialogSetting.SetSubTitle(Translate.T("keyword.level") + user.level + "   " + user.searchKeyObject.name);
+        dialogSetting.SetSubTitle(Translate.T("keyword.level") + user.gameLevel.level + "   " + user.searchKeyObject.name);
         UserAvatar avatar = UserAvatar.Create(null, 1.5f);
         avatar.SetAvatar(user);
         dialogSetting.SetObject(avatar);
@@ -55,6 +56,7 @@ public static class DialogController
         {
             Object.Destroy(currentDialog.gameObject);
             currentDialog = null;
+            BackgroundController.SetBrightness(false);
         }
     }
 

@@ -11,10 +11,16 @@ public class Game : MonoBehaviour
 
     Activity activity;
     readonly RuntimeData _runtimeData = new RuntimeData();
+    readonly Database _database = new Database();
 
     public static RuntimeData runtimeData
     {
         get { return _instance._runtimeData; }
+    }
+
+    public static Database database
+    {
+        get { return _instance._database; }
     }
 
     public static ConfigData Config
@@ -48,8 +54,11 @@ public class Game : MonoBehaviour
 
         activity = Add<Activity>("Activity", transform);
         activity.characterPlatformControl = Add<CharacterPlatformControl>("CharacterPlatformControl", activity.platformCameraContainer_T);
-        Add<AdsController>("AdsController", null);
+        AdsController adsController = Add<AdsController>("AdsController", null);
+        GameObject ads = adsController.gameObject;
+        adsController.serviceList.AddRange(new AdsService[] { ads.AddComponent<AdmobService>(), ads.AddComponent<UnityAdsService>(), ads.AddComponent<SupersonicService>() });
         Add<DebuggerCommands>("DebuggerCommands", transform);
+        Add<GameEffects>("GameEffects", transform);
 
         activity.Setup();
         ViewController.SwitchView(ViewIndex.LANDING);

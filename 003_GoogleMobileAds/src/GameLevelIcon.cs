@@ -21,6 +21,6 @@ public class GameLevelIcon : UIComponent
 
     public void Setup(Data.BaseUser user)
     {
-        label.SetText(Translate.T("keyword.level") + user.level).Commit();
+        label.SetText(Translate.T("keyword.level") + user.gameLevel.level).Commit();
     }
 }

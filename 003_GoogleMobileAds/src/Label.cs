@@ -60,15 +60,6 @@ public class Label : iMono
         return SetColor(new Color(r / 255f, g / 255f, b / 255f, a / 255f));
     }
 
-    /// <summary>
-    /// Kept for a bold font; the blank art has one font.
-    /// </summary>
-    public Label SetBold(bool bold)
-    {
-        this.bold = bold;
-        return this;
-    }
-
     public Label SetTextAnchor(TextAnchor anchor)
     {
         textAnchor = anchor;
@@ -88,6 +79,15 @@ public class Label : iMono
     public Label SetWordWarp(float width)
     {
         wordWrapWidth = width;
+        return this;
+    }
+
+    /// <summary>
+    /// Kept only: the text mesh has no bold face.
+    /// </summary>
+    public Label SetBold(bool bold)
+    {
+        this.bold = bold;
         return this;
     }
 

@@ -2,6 +2,7 @@
 // from an in-memory ServerState. POST paths take a form body and answer {"code","message","data"} JSON.
 using System.Collections.Specialized;
 using System.Net;
+using System.Security.Cryptography;
 using System.Text;
 using System.Text.Json;
 using System.Text.RegularExpressions;
@@ -16,7 +17,8 @@ public class GameServer
     {
         OK = 0, MAINTENANCE = 100, VERSION_EXPIRED = 101, RETRY = 102, FAIL = 103,
         UID_SECRET_FAIL = 200, BANNED = 201, ACCOUNT_FAIL = 202, WRONG_PASSWORD = 203,
-        ACCOUNT_NOT_FOUND = 204, INVALID = 205, FACEBOOK_FAIL = 206
+        ACCOUNT_NOT_FOUND = 204, INVALID = 205, FACEBOOK_FAIL = 206,
+        INSUFFICIENT = 300, USER_LV_INSUFFICIENT = 301
     }
 
     private record Reply(Code Code, object Data);
@@ -81,9 +83,13 @@ public class GameServer
                 case "newAccountFail": s.NewAccountFail = bool.Parse(value); break;
                 case "facebookDown": s.FacebookDown = bool.Parse(value); break;
                 case "friendRequests": s.NewAccountFriendRequests = int.Parse(value); break;
+                case "admobAds": s.AdmobAds = bool.Parse(value); break;
+                case "admobRefuseClaims": s.AdmobRefuseClaims = bool.Parse(value); break;
                 case "ban": s.SetBan(value); break;
+                case "currentFairy": s.CurrentFairies[int.Parse(value.Split(':')[0])] = int.Parse(value.Split(':')[1]); break;
                 case "revoke": s.RevokedUids.Add(int.Parse(value)); break;
                 case "translation": s.AddTranslation(value); break;
+                case "coins": s.StartCoins = int.Parse(value); break;
                 default: throw new ArgumentException("unknown setting: " + key);
             }
         }
@@ -196,6 +202,14 @@ public class GameServer
             "/facebook/login" => FacebookLogin,
             "/friend/accept" => AcceptFriend,
             "/friend/reject" => RejectFriends,
+            "/admob/view" => AdmobView,
+            "/admob/claim" => AdmobClaim,
+            "/item/powerup" => ItemPowerUp,
+            "/item/reforge" => ItemReforge,
+            "/item/switchreforge" => ItemSwitchReforge,
+            "/user/fairy/purchase" => FairyPurchase,
+            "/user/fairy/draw" => FairyDraw,
+            "/user/fairy/upgrade" => FairyUpgrade,
             _ => null
         };
         if (handler == null)
@@ -230,7 +244,7 @@ public class GameServer
     private static object UidSecret(Account account) => new { uid = account.Uid, secret = account.Secret };
 
     private Reply GetAll(NameValueCollection form, ServerState s) =>
-        Ok(new { apiServerAddress = s.ApiServerAddress, characters = s.Characters, achievements = s.Achievements });
+        Ok(new { apiServerAddress = s.ApiServerAddress, characters = s.Characters, achievements = s.Achievements, fairyLevels = s.FairyLevels });
 
     private Reply GetTranslation(NameValueCollection form, ServerState s) => Ok(new { translations = s.Translations });
 
@@ -343,6 +357,201 @@ public class GameServer
             account.FacebookToken = token;
         }
         return Ok(UidSecret(account));
+    }
+
+    // An ad when the game has one to show and the ads are on; either way the next reward in turn.
+    private Reply AdmobView(NameValueCollection form, ServerState s)
+    {
+        var account = s.FindSession(Int(form, "uid"), Str(form, "session"));
+        if (account == null)
+        {
+            return new Reply(Code.UID_SECRET_FAIL, null);
+        }
+        return Ok(new { ads = s.AdmobAds && Str(form, "haveAds") == "true", reward = s.OfferReward(account.Uid) });
+    }
+
+    // The key is the MD5 of the offered reward's id, type and value; the reward is granted once.
+    private Reply AdmobClaim(NameValueCollection form, ServerState s)
+    {
+        var account = s.FindSession(Int(form, "uid"), Str(form, "session"));
+        if (account == null)
+        {
+            return new Reply(Code.UID_SECRET_FAIL, null);
+        }
+        if (s.AdmobRefuseClaims || !s.OfferedRewards.TryGetValue(account.Uid, out var reward)
+            || Str(form, "key") != Convert.ToHexStringLower(MD5.HashData(Encoding.UTF8.GetBytes("" + reward.RewardId + reward.RewardTypeId + reward.RewardValue1))))
+        {
+            return new Reply(Code.INVALID, null);
+        }
+        s.OfferedRewards.Remove(account.Uid);
+        var user = s.Users[account.Uid];
+        if (reward.RewardTypeId == 1)
+        {
+            user.Diamonds += reward.RewardValue1;
+        }
+        else
+        {
+            user.Coins += reward.RewardValue1;
+        }
+        return Ok(new { user });
+    }
+
+    // The item calls answer the user with the item changed: INVALID for a wrong item, level or
+    // reforge, FAIL for too few coins.
+    private Reply ItemCall(NameValueCollection form, ServerState s, Func<User, Item, ItemPrices, Reply> change)
+    {
+        var account = s.FindSession(Int(form, "uid"), Str(form, "session"));
+        if (account == null)
+        {
+            return new Reply(Code.UID_SECRET_FAIL, null);
+        }
+        var user = s.Users[account.Uid];
+        var item = user.Items.FirstOrDefault(i => i.ItemId == Int(form, "itemId"));
+        if (item == null || !s.ItemPrices.TryGetValue(item.ItemId, out var prices))
+        {
+            return new Reply(Code.INVALID, null);
+        }
+        return change(user, item, prices) ?? Ok(new { user });
+    }
+
+    private static Reply Pay(User user, int price)
+    {
+        if (user.Coins < price)
+        {
+            return new Reply(Code.FAIL, null);
+        }
+        user.Coins -= price;
+        return null;
+    }
+
+    private Reply ItemPowerUp(NameValueCollection form, ServerState s) => ItemCall(form, s, (user, item, prices) =>
+    {
+        if (item.Level >= prices.LevelPrices.Length)
+        {
+            return new Reply(Code.INVALID, null);
+        }
+        var refused = Pay(user, prices.LevelPrices[item.Level - 1]);
+        if (refused == null)
+        {
+            item.Level++;
+        }
+        return refused;
+    });
+
+    // Unlocks a reforge of an item at its top level and makes it the item's reforge.
+    private Reply ItemReforge(NameValueCollection form, ServerState s) => ItemCall(form, s, (user, item, prices) =>
+    {
+        int reforgeId = Int(form, "reforgeId");
+        if (reforgeId < 1 || reforgeId > prices.ReforgePrices.Length || item.Reforges.Contains(reforgeId) || item.Level < prices.LevelPrices.Length)
+        {
+            return new Reply(Code.INVALID, null);
+        }
+        var refused = Pay(user, prices.ReforgePrices[reforgeId - 1]);
+        if (refused == null)
+        {
+            item.Reforges.Add(reforgeId);
+            item.Reforge = reforgeId;
+        }
+        return refused;
+    });
+
+    // Makes an unlocked reforge, or none (0), the item's reforge.
+    private Reply ItemSwitchReforge(NameValueCollection form, ServerState s) => ItemCall(form, s, (user, item, prices) =>
+    {
+        int reforgeId = Int(form, "reforgeId");
+        if (reforgeId != 0 && !item.Reforges.Contains(reforgeId))
+        {
+            return new Reply(Code.INVALID, null);
+        }
+        item.Reforge = reforgeId;
+        return null;
+    });
+
+    // The user of the request's session, or null.
+    private static User SessionUser(NameValueCollection form, ServerState s)
+    {
+        var account = s.FindSession(Int(form, "uid"), Str(form, "session"));
+        return account == null ? null : s.Users[account.Uid];
+    }
+
+    // Eggs of type 0 cost 10000 coins, of type 1 10 diamonds; the pack of 11 costs ten times one.
+    private Reply FairyPurchase(NameValueCollection form, ServerState s)
+    {
+        var user = SessionUser(form, s);
+        if (user == null)
+        {
+            return new Reply(Code.UID_SECRET_FAIL, null);
+        }
+        bool quality = Int(form, "eggTypeId") != 0;
+        bool multiple = Str(form, "isMultiple") == "true";
+        int price = (quality ? 10 : 10000) * (multiple ? 10 : 1);
+        if ((quality ? user.Diamonds : user.Coins) < price)
+        {
+            return new Reply(Code.INSUFFICIENT, null);
+        }
+        if (quality)
+        {
+            user.Diamonds -= price;
+            user.QualityEggs += multiple ? 11 : 1;
+        }
+        else
+        {
+            user.Coins -= price;
+            user.FairyEggs += multiple ? 11 : 1;
+        }
+        return Ok(new { user });
+    }
+
+    // Takes an egg of the type and gives a random fairy: a copy of it, and level 1 when it is new.
+    private Reply FairyDraw(NameValueCollection form, ServerState s)
+    {
+        var user = SessionUser(form, s);
+        if (user == null)
+        {
+            return new Reply(Code.UID_SECRET_FAIL, null);
+        }
+        bool quality = Int(form, "eggTypeId") != 0;
+        if ((quality ? user.QualityEggs : user.FairyEggs) == 0)
+        {
+            return new Reply(Code.INSUFFICIENT, null);
+        }
+        if (quality) user.QualityEggs--; else user.FairyEggs--;
+        int fairyId = s.FairyIds[Random.Shared.Next(s.FairyIds.Count)];
+        var fairy = user.Fairies.FirstOrDefault(f => f.FairyId == fairyId);
+        if (fairy == null)
+        {
+            user.Fairies.Add(fairy = new Fairy { FairyId = fairyId, Level = 1 });
+        }
+        fairy.Copies++;
+        return Ok(new { fairyId, user });
+    }
+
+    // Raises a held fairy below the top level, when the user's level, the copies and the coins reach its step.
+    private Reply FairyUpgrade(NameValueCollection form, ServerState s)
+    {
+        var user = SessionUser(form, s);
+        if (user == null)
+        {
+            return new Reply(Code.UID_SECRET_FAIL, null);
+        }
+        var fairy = user.Fairies.FirstOrDefault(f => f.FairyId == Int(form, "fairyId"));
+        if (fairy == null || fairy.Level > s.FairyLevels.Count)
+        {
+            return new Reply(Code.INVALID, null);
+        }
+        var step = s.FairyLevels[fairy.Level - 1];
+        if (user.Level < step.UserLevel)
+        {
+            return new Reply(Code.USER_LV_INSUFFICIENT, null);
+        }
+        if (fairy.Copies < step.Copies || user.Coins < step.Coins)
+        {
+            return new Reply(Code.INSUFFICIENT, null);
+        }
+        fairy.Copies -= step.Copies;
+        user.Coins -= step.Coins;
+        fairy.Level++;
+        return Ok(new { level = fairy.Level, user });
     }
 
     // The requester becomes the player's friend; the reply is the requests that are left.

@@ -1,6 +1,7 @@
 // Stand-in for the game's server (not available here): the in-memory state and settings it answers from.
 // Every access to a ServerState locks it.
 using System.Security.Cryptography;
+using System.Text.Json;
 
 namespace GameServerStandIn;
 
@@ -30,12 +31,44 @@ public class Fairy
     public int Copies;
 }
 
+// What a fairy level takes to reach the next one.
+public class FairyLevel
+{
+    public int Copies;
+    public int UserLevel;
+    public int Coins;
+}
+
 public class Item
 {
     public int ItemId;
     public int Level;
     public int Reforge;
     public List<int> Reforges = new List<int>();
+}
+
+// What an item's levels and reforges cost: the prices in the game's data asset, as the server's
+// database holds them. A level's price buys the next level; the last level is the top.
+public class ItemPrices
+{
+    public int[] LevelPrices;
+    public int[] ReforgePrices;
+
+    public static Dictionary<int, ItemPrices> Load()
+    {
+        string path = Path.Combine(AppContext.BaseDirectory, "Resources", "RunningStrikeProductionData.json");
+        using var document = JsonDocument.Parse(File.ReadAllText(path));
+        return document.RootElement.GetProperty("itemPresets").EnumerateArray().ToDictionary(
+            preset => preset.GetProperty("id").GetInt32(),
+            preset => new ItemPrices
+            {
+                LevelPrices = Prices(preset, "levelSettings"),
+                ReforgePrices = Prices(preset, "reforgeSettings")
+            });
+    }
+
+    private static int[] Prices(JsonElement preset, string settings) =>
+        preset.GetProperty(settings).EnumerateArray().Select(setting => setting.GetProperty("price").GetInt32()).ToArray();
 }
 
 public class FriendRequest
@@ -96,6 +129,14 @@ public class AdHoc
     public string LinkUrl;
 }
 
+// A reward of the free-reward button: RewardTypeId 0 is coins, 1 diamonds.
+public class Reward
+{
+    public int RewardId;
+    public int RewardTypeId;
+    public int RewardValue1;
+}
+
 public class ServerState
 {
     // Settings (GameServer.Configure sets them by name).
@@ -106,6 +147,9 @@ public class ServerState
     public bool NewAccountFail;
     public bool FacebookDown;
     public int NewAccountFriendRequests;
+    public bool AdmobAds = true;
+    public bool AdmobRefuseClaims;
+    public int StartCoins = 5000;
 
     // Data.
     public int NextUid = 1;
@@ -113,12 +157,25 @@ public class ServerState
     public Dictionary<int, Account> Accounts = new Dictionary<int, Account>();
     public Dictionary<int, User> Users = new Dictionary<int, User>();
     public Dictionary<int, Ban> Bans = new Dictionary<int, Ban>();
+    public Dictionary<int, int> CurrentFairies = new Dictionary<int, int>();
     public HashSet<int> RevokedUids = new HashSet<int>();
     public List<Character> Characters = new List<Character>();
     public List<Achievement> Achievements = new List<Achievement>();
     public List<Translation> Translations = new List<Translation>();
     public List<AdHoc> AdHocs = new List<AdHoc>();
     public string RacingAdsUrl;
+    // The free rewards in turn, and the one each user was offered last (uid -> reward).
+    public List<Reward> AdmobRewards = new List<Reward>
+    {
+        new Reward { RewardTypeId = 0, RewardValue1 = 200 },
+        new Reward { RewardTypeId = 1, RewardValue1 = 5 }
+    };
+    public int NextRewardId = 1;
+    public Dictionary<int, Reward> OfferedRewards = new Dictionary<int, Reward>();
+    public Dictionary<int, ItemPrices> ItemPrices = GameServerStandIn.ItemPrices.Load();
+    // The fairies that eggs give (the data asset's), and the steps of fairy levels 1 to 10.
+    public List<int> FairyIds = new List<int> { 21, 22, 23, 24, 25 };
+    public List<FairyLevel> FairyLevels = new List<FairyLevel>();
 
     public ServerState(string address)
     {
@@ -135,6 +192,10 @@ public class ServerState
         }
         AdHocs.Add(new AdHoc { ImageUrl = address + "/images/adhoc1.png", LinkUrl = address + "/notice/maintenance" });
         RacingAdsUrl = address + "/images/racingads.png";
+        for (int level = 1; level < 10; level++)
+        {
+            FairyLevels.Add(new FairyLevel { Copies = level + 1, UserLevel = 2 * level - 1, Coins = 1000 * level });
+        }
     }
 
     public static long Now() => DateTimeOffset.UtcNow.ToUnixTimeSeconds();
@@ -145,7 +206,7 @@ public class ServerState
     {
         int uid = NextUid++;
         var account = new Account { Uid = uid, Secret = NewRandomHex() };
-        var user = new User { Uid = uid, Name = "Guest" + uid };
+        var user = new User { Uid = uid, Name = "Guest" + uid, Coins = StartCoins, CurrentFairyId = CurrentFairies.GetValueOrDefault(uid) };
         for (int itemId = 1; itemId <= 11; itemId++)
         {
             user.Items.Add(new Item { ItemId = itemId, Level = 1 });
@@ -183,6 +244,15 @@ public class ServerState
 
     public Character FindAvailableCharacter(int characterId) =>
         Characters.FirstOrDefault(c => c.CharacterId == characterId && c.IsAvailable);
+
+    // The next free reward in turn, offered to the user until it is claimed.
+    public Reward OfferReward(int uid)
+    {
+        Reward next = AdmobRewards[(NextRewardId - 1) % AdmobRewards.Count];
+        Reward reward = new Reward { RewardId = NextRewardId++, RewardTypeId = next.RewardTypeId, RewardValue1 = next.RewardValue1 };
+        OfferedRewards[uid] = reward;
+        return reward;
+    }
 
     // "UID" bans for good, "UID:DAYS" for DAYS days from now; the uid need not have an account yet.
     public void SetBan(string value)

@@ -15,7 +15,15 @@ namespace ApiJson
             public CharacterId characterId;
             public int upperId;
             public int lowerId;
+            public int coins;
+            public int diamonds;
             public List<Dictionary<string, object>> items;
+            public int level;
+            public int fairyEggs;
+            public int qualityEggs;
+            public int currentFairyId;
+            public Dictionary<int, int> fairyLevels = new Dictionary<int, int>();
+            public Dictionary<int, int> fairyCopies = new Dictionary<int, int>();
 
             public User(Dictionary<string, object> json)
             {
@@ -24,7 +32,32 @@ namespace ApiJson
                 characterId = (CharacterId)JsonObject.GetInt(json, "characterId");
                 upperId = JsonObject.GetInt(json, "upperId");
                 lowerId = JsonObject.GetInt(json, "lowerId");
+                coins = JsonObject.GetInt(json, "coins");
+                diamonds = JsonObject.GetInt(json, "diamonds");
                 items = JsonObject.GetList(json, "items");
+                level = JsonObject.GetInt(json, "level");
+                fairyEggs = JsonObject.GetInt(json, "fairyEggs");
+                qualityEggs = JsonObject.GetInt(json, "qualityEggs");
+                currentFairyId = JsonObject.GetInt(json, "currentFairyId");
+                foreach (Dictionary<string, object> fairy in JsonObject.GetList(json, "fairies"))
+                {
+                    fairyLevels[JsonObject.GetInt(fairy, "fairyId")] = JsonObject.GetInt(fairy, "level");
+                    fairyCopies[JsonObject.GetInt(fairy, "fairyId")] = JsonObject.GetInt(fairy, "copies");
+                }
+            }
+        }
+
+        public class Reward
+        {
+            public int rewardId;
+            public int rewardTypeId;
+            public int rewardValue1;
+
+            public Reward(Dictionary<string, object> json)
+            {
+                rewardId = JsonObject.GetInt(json, "rewardId");
+                rewardTypeId = JsonObject.GetInt(json, "rewardTypeId");
+                rewardValue1 = JsonObject.GetInt(json, "rewardValue1");
             }
         }
 

@@ -19,14 +19,14 @@ namespace Data
 
         public int searchKey;
         public string name;
-        public int level;
+        public GameLevel gameLevel;
         public CharacterId characterId;
 
         public BaseUser(Dictionary<string, object> json)
         {
             searchKey = JsonObject.GetInt(json, "uid");
             name = JsonObject.GetString(json, "name");
-            level = JsonObject.GetInt(json, "level");
+            gameLevel = new GameLevel(JsonObject.GetInt(json, "level"));
             characterId = (CharacterId)JsonObject.GetInt(json, "characterId");
         }
 
