@@ -1,5 +1,6 @@
 using System;
 using GameServerStandIn;
+using UnityEngine;
 
 /// <summary>
 /// Starts the server stand-in at the address that the game's data asset names, with the settings
@@ -10,9 +11,16 @@ public static class Program
     public static void Main(string[] args)
     {
         GameServer server = GameServer.Start(RSProductionData.Get().apiServerAddress);
+        // The profile pictures of Facebook users come from the server stand-in too.
+        UnityHost.hosts["graph.facebook.com"] = server.Address;
         foreach (string arg in args)
         {
             string[] setting = arg.Split(new[] { '=' }, 2);
+            if (setting[0] == "realtime")
+            {
+                UnityHost.realTime = bool.Parse(setting[1]);
+                continue;
+            }
             server.Configure(setting[0], setting.Length > 1 ? setting[1] : string.Empty);
         }
 

@@ -1,6 +1,12 @@
 public static class AudioManager
 {
     static readonly BgmPlayer _bgm = new BgmPlayer();
+    static readonly SfxPlayer _sfx = new SfxPlayer();
+
+    public static SfxPlayer sfx
+    {
+        get { return _sfx; }
+    }
 
     public static BgmPlayer bgm
     {

@@ -5,6 +5,13 @@ using UnityEngine;
 /// </summary>
 public class Button : UIComponent
 {
+    /// <summary>
+    /// Whether a touch goes on to what lies beneath, and the button's place among overlapping
+    /// touches; the host touches one object at a time, so they are only kept.
+    /// </summary>
+    public bool isPenetrable = true;
+    public int order;
+
     protected virtual void OnMouseDown()
     {
         TouchManager.OnButtonEvent(this, ButtonEventId.DOWN);

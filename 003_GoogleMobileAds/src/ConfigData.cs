@@ -35,4 +35,8 @@ public class ConfigData : ScriptableObject
     public int fairyEffectLv1;
     public int fairyEffectLv2;
     public int adsMinWatchSecond = 4;
+
+    // The race's straight track: its length and where its gems lie along it.
+    public float trackLength;
+    public float[] gemPositions = new float[0];
 }

@@ -48,6 +48,8 @@ public class Game : MonoBehaviour
 
         activity = Add<Activity>("Activity", transform);
         activity.characterPlatformControl = Add<CharacterPlatformControl>("CharacterPlatformControl", activity.platformCameraContainer_T);
+        activity.playgroundControl = Add<PlaygroundControl>("PlaygroundControl", transform);
+        Add<GameEffects>("GameEffects", transform);
         Add<AdsController>("AdsController", null);
         Add<DebuggerCommands>("DebuggerCommands", transform);
 

@@ -182,11 +182,12 @@ public class Gameplay_Interface : UIComponent
         if (myPlayerControl == null) return;
 
         // Actions fire on touch down, not on release; every button is also offered to the
-        // item/skill panel.
+        // item/skill panel and the emotion panel.
         if (buttonEventId == ButtonEventId.DOWN)
         {
             if (button == jumpButton) jumpButtonClicked();
             itemSkillPanel.OnTouchDown(button);
+            emotionPanel.OnTouchDown(button);
         }
 
         base.OnButtonEvent(button, buttonEventId, touchEvent);

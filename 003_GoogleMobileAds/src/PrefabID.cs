@@ -23,5 +23,17 @@ public enum PrefabID
     Gameplay_View_Prefab,
     DescriptionPanel_Prefab,
     Item_ListObject_Prefab,
-    ListArea_Prefab
+    ListArea_Prefab,
+    HoldItemContainer_Prefab,
+    Gameplay_Interface_Prefab,
+    Gameplay_Interface_ItemSkillPanel_Prefab,
+    Gameplay_Interface_EmotionPanel_Prefab,
+    Gameplay_Interface_EmotionIcon_Prefab,
+    PlayerControl_Prefab,
+    Gameplay_Interface_PositionPanel_Prefab,
+    Gameplay_Interface_MiniMapPanel_Prefab,
+    Gameplay_Interface_MiniMapPlayerLocator_Prefab,
+    Gameplay_Interface_AnnouncerPanel_Prefab,
+    Gameplay_Interface_AnnouncerObject_Prefab,
+    UserAvatar_Prefab
 }

@@ -151,6 +151,11 @@ public class GameServer
             {
                 Write(response, "image/png", png);
             }
+            else if (method == "GET" && path.EndsWith("/picture"))
+            {
+                // A Facebook user's profile picture, when the host points the graph host here.
+                Write(response, "image/png", png);
+            }
             else
             {
                 response.StatusCode = 404;

@@ -113,10 +113,14 @@ namespace UnityEngine
         public void PlayOneShot(AudioClip clip) { }
     }
 
+    public sealed class ParticleSystemRenderer : Renderer { }
+
+    [RequireComponent(typeof(ParticleSystemRenderer))]
     public sealed class ParticleSystem : Component
     {
         public float startSize = 1f, startSpeed = 5f;
-        public void Emit(int count) { }
+        public int particleCount;
+        public void Emit(int count) { particleCount += count; }
     }
 
     public class RuntimeAnimatorController : Object { }
@@ -177,7 +181,7 @@ namespace UnityEngine
         public WWW(string url, WWWForm form)
         {
             this.url = url;
-            HttpRequestMessage request = new HttpRequestMessage(form == null ? HttpMethod.Get : HttpMethod.Post, url);
+            HttpRequestMessage request = new HttpRequestMessage(form == null ? HttpMethod.Get : HttpMethod.Post, UnityHost.Resolve(url));
             if (form != null)
             {
                 request.Content = new ByteArrayContent(form.data);

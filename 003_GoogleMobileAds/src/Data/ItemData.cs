@@ -62,6 +62,19 @@ namespace Data
             get { return reforge > 0 ? reforgeSetting.iconTextureSpriteName : itemPreset.iconTextureSpriteName; }
         }
 
+        public bool isReforge
+        {
+            get { return reforge > 0; }
+        }
+
+        /// <summary>
+        /// The model that a racer holds while the item is ready: the reforge's own, or the item's.
+        /// </summary>
+        public UnityEngine.GameObject holdingItemPrefab
+        {
+            get { return reforge > 0 ? reforgeSetting.characterHoldingPrefab : itemPreset.characterHoldingPrefab; }
+        }
+
         public string detailsText
         {
             get { return Translate.T(reforge > 0 ? reforgeSetting.detailTK : itemPreset.detailTK); }

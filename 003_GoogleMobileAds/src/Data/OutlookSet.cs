@@ -8,6 +8,10 @@ namespace Data
         public CharacterId characterId;
         public int upperId;
         public int lowerId;
+        /// <summary>
+        /// The trail that the character leaves, or null.
+        /// </summary>
+        public OutlookData.PartsData effect;
 
         public OutlookSet(CharacterId characterId, int upperId, int lowerId)
         {

@@ -1,0 +1,9 @@
+namespace Data
+{
+    /// <summary>
+    /// Carries the events of a match between its players.
+    /// </summary>
+    public class GamePlayHandler
+    {
+    }
+}
