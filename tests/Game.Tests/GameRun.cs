@@ -25,6 +25,7 @@ public static class GameRun
         FB.LogOut();
         FB.StandIn.signInFails = false;
         Server.Reset();
+        UnityHost.hosts["graph.facebook.com"] = Server.Address;
         foreach (string setting in settings)
         {
             string[] pair = setting.Split('=', 2);
