@@ -113,7 +113,7 @@ public class RaceTests
     [Fact]
     public void CrossingTheLineEndsTheRaceWithTheRanksAndOkGoesHome()
     {
-        StartRace("11");
+        StartRace("12");
         string screen = GameRun.Do("screen");
         Assert.Contains("Race Result", screen);
         Assert.Contains("4. Guest1", screen);
