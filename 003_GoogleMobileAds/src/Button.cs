@@ -6,9 +6,11 @@ using UnityEngine;
 public class Button : UIComponent
 {
     /// <summary>
-    /// Whether a touch passes through this button to what is behind it.
+    /// Whether a touch goes on to what lies beneath, and the button's place among overlapping
+    /// touches; the host touches one object at a time, so they are only kept.
     /// </summary>
     public bool isPenetrable;
+    public int order;
 
     protected virtual void OnMouseDown()
     {

@@ -57,6 +57,7 @@ public class Game : MonoBehaviour
         AdsController adsController = Add<AdsController>("AdsController", null);
         GameObject ads = adsController.gameObject;
         adsController.serviceList.AddRange(new AdsService[] { ads.AddComponent<AdmobService>(), ads.AddComponent<UnityAdsService>(), ads.AddComponent<SupersonicService>() });
+        activity.playgroundControl = Add<PlaygroundControl>("PlaygroundControl", transform);
         Add<DebuggerCommands>("DebuggerCommands", transform);
         Add<GameEffects>("GameEffects", transform);
 

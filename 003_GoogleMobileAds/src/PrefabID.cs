@@ -31,5 +31,16 @@ public enum PrefabID
     NavigationButton_Prefab,
     Social_FriendRequests_ListItem_Prefab,
     UserAvatar_Prefab,
-    GameLevelIcon_Prefab
+    GameLevelIcon_Prefab,
+    HoldItemContainer_Prefab,
+    Gameplay_Interface_Prefab,
+    Gameplay_Interface_ItemSkillPanel_Prefab,
+    Gameplay_Interface_EmotionPanel_Prefab,
+    Gameplay_Interface_EmotionIcon_Prefab,
+    PlayerControl_Prefab,
+    Gameplay_Interface_PositionPanel_Prefab,
+    Gameplay_Interface_MiniMapPanel_Prefab,
+    Gameplay_Interface_MiniMapPlayerLocator_Prefab,
+    Gameplay_Interface_AnnouncerPanel_Prefab,
+    Gameplay_Interface_AnnouncerObject_Prefab
 }

@@ -1,4 +1,5 @@
 using UnityEngine;
+using Data;
 
 /// <summary>
 /// A racer's picture: its character's icon.
@@ -14,6 +15,11 @@ public class UserAvatar : UIComponent
         return avatar;
     }
 
+    public float alpha
+    {
+        set { avatarSprite.color = new Color(1, 1, 1, value); }
+    }
+
     public int drawOrder
     {
         set { avatarSprite.SortingOrder = value; }
@@ -22,5 +28,10 @@ public class UserAvatar : UIComponent
     public void SetAvatar(Data.BaseUser user)
     {
         avatarSprite.SetSprite(RSProductionData.Get().characterSettingPresetDict[user.characterId].uiIconSpriteName);
+    }
+
+    public void SetAvatar(Player player)
+    {
+        avatarSprite.SetSprite(RSProductionData.Get().characterSettingPresetDict[player.currentCharacter.characterId].uiIconSpriteName);
     }
 }
