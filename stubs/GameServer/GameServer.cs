@@ -87,6 +87,7 @@ public class GameServer
                 case "admobRefuseClaims": s.AdmobRefuseClaims = bool.Parse(value); break;
                 case "ban": s.SetBan(value); break;
                 case "currentFairy": s.CurrentFairies[int.Parse(value.Split(':')[0])] = int.Parse(value.Split(':')[1]); break;
+                case "talent": s.AddTalent(value); break;
                 case "revoke": s.RevokedUids.Add(int.Parse(value)); break;
                 case "translation": s.AddTranslation(value); break;
                 case "coins": s.StartCoins = int.Parse(value); break;

@@ -39,6 +39,12 @@ public class FairyLevel
     public int Coins;
 }
 
+public class Talent
+{
+    public int TalentId;
+    public int Level;
+}
+
 public class Item
 {
     public int ItemId;
@@ -95,6 +101,7 @@ public class User
     public int CurrentFairyId;
     public List<Fairy> Fairies = new List<Fairy>();
     public List<Item> Items = new List<Item>();
+    public List<Talent> Talents = new List<Talent>();
     public List<FriendRequest> FriendRequests = new List<FriendRequest>();
     public List<int> Friends = new List<int>();
 }
@@ -158,6 +165,8 @@ public class ServerState
     public Dictionary<int, User> Users = new Dictionary<int, User>();
     public Dictionary<int, Ban> Bans = new Dictionary<int, Ban>();
     public Dictionary<int, int> CurrentFairies = new Dictionary<int, int>();
+    // The talents that each account learnt (uid -> talents), given to it once it is made.
+    public Dictionary<int, List<Talent>> LearntTalents = new Dictionary<int, List<Talent>>();
     public HashSet<int> RevokedUids = new HashSet<int>();
     public List<Character> Characters = new List<Character>();
     public List<Achievement> Achievements = new List<Achievement>();
@@ -206,7 +215,8 @@ public class ServerState
     {
         int uid = NextUid++;
         var account = new Account { Uid = uid, Secret = NewRandomHex() };
-        var user = new User { Uid = uid, Name = "Guest" + uid, Coins = StartCoins, CurrentFairyId = CurrentFairies.GetValueOrDefault(uid) };
+        var user = new User { Uid = uid, Name = "Guest" + uid, Coins = StartCoins, CurrentFairyId = CurrentFairies.GetValueOrDefault(uid),
+            Talents = LearntTalents.GetValueOrDefault(uid, new List<Talent>()) };
         for (int itemId = 1; itemId <= 11; itemId++)
         {
             user.Items.Add(new Item { ItemId = itemId, Level = 1 });
@@ -261,6 +271,17 @@ public class ServerState
         Bans[int.Parse(parts[0])] = parts.Length == 1
             ? new Ban { IsPermanent = true, BannedStart = Now() }
             : new Ban { IsPermanent = false, BannedStart = Now(), Days = int.Parse(parts[1]) };
+    }
+
+    // "UID:TALENTID:LEVEL": that account learnt the talent to the level.
+    public void AddTalent(string value)
+    {
+        int[] parts = value.Split(':').Select(int.Parse).ToArray();
+        if (!LearntTalents.ContainsKey(parts[0]))
+        {
+            LearntTalents[parts[0]] = new List<Talent>();
+        }
+        LearntTalents[parts[0]].Add(new Talent { TalentId = parts[1], Level = parts[2] });
     }
 
     // "KEY=TEXT" adds an override with zh = en = TEXT.

@@ -24,6 +24,7 @@ namespace ApiJson
             public int currentFairyId;
             public Dictionary<int, int> fairyLevels = new Dictionary<int, int>();
             public Dictionary<int, int> fairyCopies = new Dictionary<int, int>();
+            public Dictionary<int, int> talentLevels = new Dictionary<int, int>();
 
             public User(Dictionary<string, object> json)
             {
@@ -43,6 +44,10 @@ namespace ApiJson
                 {
                     fairyLevels[JsonObject.GetInt(fairy, "fairyId")] = JsonObject.GetInt(fairy, "level");
                     fairyCopies[JsonObject.GetInt(fairy, "fairyId")] = JsonObject.GetInt(fairy, "copies");
+                }
+                foreach (Dictionary<string, object> talent in JsonObject.GetList(json, "talents"))
+                {
+                    talentLevels[JsonObject.GetInt(talent, "talentId")] = JsonObject.GetInt(talent, "level");
                 }
             }
         }

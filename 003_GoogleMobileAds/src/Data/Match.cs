@@ -21,7 +21,11 @@ namespace Data
 
         public Match(User user)
         {
-            me = new Player(user.uid, user.name, user.currentCharacter) { isMe = true, itemDataDict = user.itemDataDict };
+            me = new Player(user.uid, user.name, user.currentCharacter) { isMe = true, itemDataDict = user.itemDataDict, currentFairyId = user.currentFairyId };
+            foreach (KeyValuePair<int, int> talent in user.talentLevels)
+            {
+                me.userTalentManager.talentDataDict[talent.Key].level = talent.Value;
+            }
             if (FB.IsLoggedIn)
             {
                 me.facebook = new FacebookInfo { isFacebookConnected = true, facebookUid = AccessToken.CurrentAccessToken.UserId };

@@ -36,6 +36,10 @@ namespace Data
         /// </summary>
         public Dictionary<int, int> fairyLvDict;
         public Dictionary<int, int> fairyCopiesDict;
+        /// <summary>
+        /// The level of each talent that the player learnt, by talent id.
+        /// </summary>
+        public Dictionary<int, int> talentLevels;
 
         public User(ApiJson.GameApi.User userJson)
         {
@@ -58,6 +62,7 @@ namespace Data
             currentFairyId = userJson.currentFairyId;
             fairyLvDict = userJson.fairyLevels;
             fairyCopiesDict = userJson.fairyCopies;
+            talentLevels = userJson.talentLevels;
         }
 
         /// <summary>
