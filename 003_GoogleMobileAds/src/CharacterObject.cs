@@ -7,6 +7,7 @@ using UnityEngine;
 public class CharacterObject : iMono
 {
     public CharacterLower characterLower;
+    public Animator animator;
     public OutlookSet lastOutlookSet { get; private set; }
     public AnimationType animationType { get; private set; }
     public Color rimColor { get; private set; }
@@ -32,6 +33,11 @@ public class CharacterObject : iMono
     public void SetRim(Color color)
     {
         rimColor = color;
+    }
+
+    public void PlayFireItemAnimation(PlayerItemData playerItemData)
+    {
+        animator.Play("FireItem");
     }
 
     public void Hide(bool toHide)

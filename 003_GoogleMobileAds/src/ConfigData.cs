@@ -36,7 +36,8 @@ public class ConfigData : ScriptableObject
     public int fairyEffectLv2;
     public int adsMinWatchSecond = 4;
 
-    // The race's straight track: its length and where its gems lie along it.
+    // The race's straight track: its length and where its gems and item boxes lie along it.
     public float trackLength;
     public float[] gemPositions = new float[0];
+    public float[] itemBoxPositions = new float[0];
 }

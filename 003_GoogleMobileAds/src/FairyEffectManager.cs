@@ -5,6 +5,14 @@ using Data;
 /// </summary>
 public static class FairyEffectManager
 {
+    /// <summary>
+    /// Fairies whose effect the race's code names, by their fairy id.
+    /// </summary>
+    public enum Fairy
+    {
+        SIRENA = 25
+    }
+
     public static float GetFairyEffect(Player player)
     {
         FairyPreset fairyPreset;

@@ -14,5 +14,7 @@ public enum ItemType
     Octopus = 8,
     Bomb = 9,
     Shield = 10,
-    ManEatingFlower = 11
+    ManEatingFlower = 11,
+    // Not in the item boxes: no racer holds it in this race.
+    Receipt = 12
 }

@@ -1,15 +1,18 @@
+using System.Collections.Generic;
 using UnityEngine;
 using Data;
 
 /// <summary>
 /// Moves a racer along the straight track (x) at its current speed once the race runs, and up and
-/// down through its jumps against the config's gravity. It picks up the gems that it passes.
+/// down through its jumps against the config's gravity. It picks up the gems and the item boxes
+/// that it passes.
 /// </summary>
 public class PhysicsControl : iMono
 {
     public PlayerControl playerControl;
     float velocityY;
     int nextGem;
+    int nextItemBox;
 
     Player player
     {
@@ -35,6 +38,16 @@ public class PhysicsControl : iMono
     public Player playerFasterOne
     {
         get { return rank > 1 ? Match.GetCurrentMatch().orderedPlayers[rank - 2] : null; }
+    }
+
+    /// <summary>
+    /// The other racers on the track that are more than from and less than to ahead of this one
+    /// (behind it when negative).
+    /// </summary>
+    public List<Player> PlayersWithin(float from, float to)
+    {
+        return Match.GetCurrentMatch().players.FindAll(other => other != player && other.isOnTrack
+            && other.playerControl.physicsControl.localX - localX > from && other.playerControl.physicsControl.localX - localX < to);
     }
 
     /// <summary>
@@ -102,6 +115,14 @@ public class PhysicsControl : iMono
         {
             characterData.AddMp(MpResourceType.GEM);
             nextGem++;
+        }
+
+        // An item box gives an item by the racer's rank, and no shield while its shield is up.
+        float[] itemBoxPositions = Game.Config.itemBoxPositions;
+        while (nextItemBox < itemBoxPositions.Length && localX >= itemBoxPositions[nextItemBox])
+        {
+            characterData.GetItem(RaceItem.pickRaceItem(rank, characterData.itemShield.isActivated));
+            nextItemBox++;
         }
     }
 

@@ -58,6 +58,14 @@ public class PlayerControl : iMono
         }
     }
 
+    /// <summary>
+    /// The octopus comes down on the racer.
+    /// </summary>
+    public void AffectedByOctopus(PlayerItemData playerItemData)
+    {
+        visableObjectControl.PlayEffect_OctopusRecieve();
+    }
+
     public void PlayAudio(SfxIds sfxId)
     {
         AudioManager.sfx.Play(sfxId);

@@ -4,14 +4,16 @@ using UnityEngine;
 using Data;
 
 /// <summary>
-/// The race of a match: a racer for each player on the straight track, the stage's ad board and
-/// the HUD. It counts down, lets them run, and ends the race when the user crosses the finish line
-/// of the config's track length, with the ranks.
+/// The race of a match: a racer for each player on the straight track, the stage's ad board, the
+/// item controller and the HUD. It counts down, lets them run, has the AI racers fire their items
+/// and use their skills when they can, and ends the race when the user crosses the finish line of
+/// the config's track length, with the ranks.
 /// </summary>
 public class PlaygroundControl : iMono
 {
     public PlayerControl mainPlayerControl;
     public Match match;
+    public GameplayItemController gameplayItemController;
     public bool isRunning { get; private set; }
     StageAdsBoard stageAdsBoard;
 
@@ -26,6 +28,10 @@ public class PlaygroundControl : iMono
 
         stageAdsBoard = new GameObject("StageAdsBoard").AddComponent<StageAdsBoard>();
         stageAdsBoard.transform.parent = transform;
+
+        gameplayItemController = new GameObject("GameplayItemController").AddComponent<GameplayItemController>();
+        gameplayItemController.transform.parent = transform;
+        gameplayItemController.playgroundControl = this;
 
         match.gameplayInterface = Gameplay_Interface.Create(Game.GetActivity().hudController_T);
         StartCoroutine(CountDown());
@@ -53,6 +59,19 @@ public class PlaygroundControl : iMono
 
     void FixedUpdate()
     {
+        if (isRunning)
+        {
+            foreach (Player ai in match.players.FindAll(player => player.isAI && player.isOnTrack))
+            {
+                if (ai.characterData.haveItem && ai.characterData.canFireItem)
+                {
+                    gameplayItemController.RpcPlayerFireItem(ai);
+                    ai.characterData.RemoveItem(false);
+                }
+                gameplayItemController.RpcPlayerUseSkill(ai);
+            }
+        }
+
         if (isRunning && mainPlayerControl.physicsControl.localX >= Game.Config.trackLength)
         {
             EndRace("@dialog.gameplay.result.title", string.Join("\n", match.orderedPlayers.Select((player, index) => (index + 1) + ". " + player.name)));
@@ -90,6 +109,7 @@ public class PlaygroundControl : iMono
             DestroyObject(player.playerControl.gameObject);
         }
         DestroyObject(stageAdsBoard.gameObject);
+        DestroyObject(gameplayItemController.gameObject);
         DestroyObject(match.gameplayInterface.gameObject);
         match = null;
         mainPlayerControl = null;
@@ -104,17 +124,26 @@ public class PlaygroundControl : iMono
     }
 
     /// <summary>
-    /// Items are not fired in this race yet.
+    /// The user's current item goes off once it is ready and the racer can fire it.
     /// </summary>
     public void PlayerItemFire()
     {
+        Player me = mainPlayerControl.player;
+        if (isRunning && me.isOnTrack && me.characterData.haveItem && me.characterData.canFireItem)
+        {
+            gameplayItemController.RpcPlayerFireItem(me);
+        }
     }
 
     /// <summary>
-    /// Skills are not used in this race yet.
+    /// The user's skill goes off at full MP.
     /// </summary>
     public void PlayerUseSkill()
     {
+        if (isRunning && mainPlayerControl.player.isOnTrack)
+        {
+            gameplayItemController.RpcPlayerUseSkill(mainPlayerControl.player);
+        }
     }
 
     /// <summary>

@@ -3,11 +3,13 @@ using Data;
 
 /// <summary>
 /// A shield's particles around a racer, from its activation until it is taken down or explodes.
+/// A reforged shield's explosion reaches the racers within its range ahead.
 /// </summary>
 public class ShieldPS : iMono
 {
     public ParticleSystem shieldPS;
     public ParticleSystem explodePS;
+    public float explodeRange = 10f;
     PlayerItemData playerItemData;
 
     /// <summary>
@@ -31,5 +33,12 @@ public class ShieldPS : iMono
     public void Explode()
     {
         explodePS.Emit(30);
+        if (playerItemData != null)
+        {
+            foreach (Player player in playerItemData.owner.playerControl.physicsControl.PlayersWithin(0f, explodeRange))
+            {
+                Game.GetActivity().playgroundControl.gameplayItemController.OnPlayerHitByItem(player, playerItemData);
+            }
+        }
     }
 }

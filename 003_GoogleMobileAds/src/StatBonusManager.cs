@@ -1,8 +1,9 @@
 using Data;
 
 /// <summary>
-/// A racer's stat bonuses from the talents that it learnt. Each bonus comes from the talent whose
-/// id is the bonus type's value. The MP bonus multiplies, so it starts at 1; the others add.
+/// A racer's stat bonuses from the talents that it learnt, and from the extra stats that it gained
+/// in the race. Each talent bonus comes from the talent whose id is the bonus type's value. The MP
+/// bonus multiplies, so it starts at 1; the others add.
 /// </summary>
 public static class StatBonusManager
 {
@@ -25,6 +26,16 @@ public static class StatBonusManager
         if (player.userTalentManager.talentDataDict.TryGetValue((int)type, out talentData) && talentData.isLearnt)
         {
             bonus += talentData.currentLevelSetting.value1;
+        }
+
+        CharacterData.ExtraStat extraStat = player.characterData.extraStat;
+        switch (type)
+        {
+            case Type.CHARACTER_BONUS_STARTSPEED: return bonus + extraStat.startingSpeed;
+            case Type.CHARACTER_BONUS_ACCELERATION: return bonus + extraStat.acceleration;
+            case Type.CHARACTER_BONUS_MAXSPEED: return bonus + extraStat.maxSpeed;
+            case Type.CHARACTER_BONUS_POWER: return bonus + extraStat.power;
+            case Type.CHARACTER_BONUS_ENDURANCE: return bonus + extraStat.endurance;
         }
         return bonus;
     }

@@ -3,5 +3,8 @@
 /// </summary>
 public enum TalentId
 {
-    DISGUISE = 10
+    DISGUISE = 10,
+    SOFTEN_THE_BLOW = 11,
+    NEVER_GIVE_UP = 12,
+    POWER_RUSH = 13
 }

@@ -9,12 +9,15 @@ using Xunit;
 /// </summary>
 public class RaceTests
 {
-    static Match StartRace(string wait, params string[] atHome)
+    static Match StartRace(float wait, params string[] atHome)
     {
         GameRun.StartAtHome();
         GameRun.Do(atHome);
         UnityHost.realTime = true;
-        GameRun.Do("tap Race", "wait " + wait);
+        GameRun.Do("tap Race", "wait 0.4");
+        // The other racers only run here: their items and skills would change the ranks checked.
+        Match.GetCurrentMatch().players.ForEach(player => player.isAI = false);
+        GameRun.Do(FormattableString.Invariant($"wait {wait - 0.4f}"));
         return Match.GetCurrentMatch();
     }
 
@@ -31,7 +34,7 @@ public class RaceTests
     [Fact]
     public void ARaceCountsDownThenTheRacersRunAndTheHudFollowsTheirRanks()
     {
-        Match match = StartRace("1");
+        Match match = StartRace(1);
         Assert.NotEmpty(Objects<Gameplay_Interface_PositionObject>());
         Assert.Equal(0f, match.me.playerControl.physicsControl.localX);
 
@@ -49,7 +52,7 @@ public class RaceTests
     [Fact]
     public void TheJumpButtonJumpsOnTouchDownThenOnceMoreInTheAirWithTheirEffects()
     {
-        PlayerControl me = StartRace("4.5").me.playerControl;
+        PlayerControl me = StartRace(4.5f).me.playerControl;
         Transform effects = me.visableObjectControl.effectContainer;
         Assert.True(effects.GetComponentsInChildren<FootStep>().Single().dustPS.particleCount > 0);
 
@@ -75,7 +78,7 @@ public class RaceTests
     public void GemsRaiseMpThatTheBarFollowsPastFullWithFairy24AndTheSkillLightsUp()
     {
         // A start with the saved account downloads the race-ads picture.
-        Player me = StartRace("4", "tap Restart Game", "wait 6").me;
+        Player me = StartRace(4, "tap Restart Game", "wait 6").me;
         Gameplay_Interface_ItemSkillPanel panel = Match.GetCurrentMatch().gameplayInterface.itemSkillPanel;
         StageAdsBoard board = Objects<StageAdsBoard>().Single();
         Assert.NotNull(Game.runtimeData.racingAdsTexture);
@@ -101,7 +104,7 @@ public class RaceTests
     [Fact]
     public void AnEmoteIconSendsItsEmoteOverTheUserButNotAgainWithinACoolDown()
     {
-        Transform effects = StartRace("1").me.playerControl.visableObjectControl.effectContainer;
+        Transform effects = StartRace(1).me.playerControl.visableObjectControl.effectContainer;
         GameRun.Do("tap Gameplay_Interface_EmotionIcon_Prefab", "tap Gameplay_Interface_EmotionIcon_Prefab");
         Assert.Equal(1, Count(effects, "Emotion_5(Clone)"));
         GameRun.Do("wait 0.4", "tap Gameplay_Interface_EmotionIcon_Prefab");
@@ -113,7 +116,7 @@ public class RaceTests
     [Fact]
     public void CrossingTheLineEndsTheRaceWithTheRanksAndOkGoesHome()
     {
-        StartRace("12");
+        StartRace(12);
         string screen = GameRun.Do("screen");
         Assert.Contains("Race Result", screen);
         Assert.Contains("4. Guest1", screen);

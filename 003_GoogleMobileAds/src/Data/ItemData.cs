@@ -34,6 +34,11 @@ namespace Data
             get { return itemPreset.levelSettings[level - 1]; }
         }
 
+        public ItemType type
+        {
+            get { return itemPreset.itemType; }
+        }
+
         public bool isMaxLevel
         {
             get { return level >= itemPreset.mexLevel; }

@@ -9,6 +9,7 @@ namespace Data
         readonly double readyTime;
         public bool isDesmondSkill;
         public bool isRollEffect;
+        public bool isUsed;
 
         public UserItemData(Player player, int itemId)
             : this(player.itemDataDict[itemId])
