@@ -332,8 +332,8 @@ public class GameServer
 
     private Reply SetCharacter(NameValueCollection form, ServerState s)
     {
-        var account = s.FindSession(Int(form, "uid"), Str(form, "session"));
-        if (account == null)
+        var user = SessionUser(form, s);
+        if (user == null)
         {
             return new Reply(Code.UID_SECRET_FAIL, null);
         }
@@ -342,7 +342,6 @@ public class GameServer
         {
             return new Reply(Code.INVALID, null);
         }
-        var user = s.Users[account.Uid];
         user.CharacterId = character.CharacterId;
         user.UpperId = character.DefaultUpperId;
         user.LowerId = character.DefaultLowerId;
@@ -368,29 +367,28 @@ public class GameServer
     // An ad when the game has one to show and the ads are on; either way the next reward in turn.
     private Reply AdmobView(NameValueCollection form, ServerState s)
     {
-        var account = s.FindSession(Int(form, "uid"), Str(form, "session"));
-        if (account == null)
+        var user = SessionUser(form, s);
+        if (user == null)
         {
             return new Reply(Code.UID_SECRET_FAIL, null);
         }
-        return Ok(new { ads = s.AdmobAds && Str(form, "haveAds") == "true", reward = s.OfferReward(account.Uid) });
+        return Ok(new { ads = s.AdmobAds && Str(form, "haveAds") == "true", reward = s.OfferReward(user.Uid) });
     }
 
     // The key is the MD5 of the offered reward's id, type and value; the reward is granted once.
     private Reply AdmobClaim(NameValueCollection form, ServerState s)
     {
-        var account = s.FindSession(Int(form, "uid"), Str(form, "session"));
-        if (account == null)
+        var user = SessionUser(form, s);
+        if (user == null)
         {
             return new Reply(Code.UID_SECRET_FAIL, null);
         }
-        if (s.AdmobRefuseClaims || !s.OfferedRewards.TryGetValue(account.Uid, out var reward)
+        if (s.AdmobRefuseClaims || !s.OfferedRewards.TryGetValue(user.Uid, out var reward)
             || Str(form, "key") != Convert.ToHexStringLower(MD5.HashData(Encoding.UTF8.GetBytes("" + reward.RewardId + reward.RewardTypeId + reward.RewardValue1))))
         {
             return new Reply(Code.INVALID, null);
         }
-        s.OfferedRewards.Remove(account.Uid);
-        var user = s.Users[account.Uid];
+        s.OfferedRewards.Remove(user.Uid);
         if (reward.RewardTypeId == 1)
         {
             user.Diamonds += reward.RewardValue1;
@@ -406,12 +404,11 @@ public class GameServer
     // reforge, FAIL for too few coins.
     private Reply ItemCall(NameValueCollection form, ServerState s, Func<User, Item, ItemPrices, Reply> change)
     {
-        var account = s.FindSession(Int(form, "uid"), Str(form, "session"));
-        if (account == null)
+        var user = SessionUser(form, s);
+        if (user == null)
         {
             return new Reply(Code.UID_SECRET_FAIL, null);
         }
-        var user = s.Users[account.Uid];
         var item = user.Items.FirstOrDefault(i => i.ItemId == Int(form, "itemId"));
         if (item == null || !s.ItemPrices.TryGetValue(item.ItemId, out var prices))
         {
@@ -563,12 +560,11 @@ public class GameServer
     // The requester becomes the player's friend; the reply is the requests that are left.
     private Reply AcceptFriend(NameValueCollection form, ServerState s)
     {
-        var account = s.FindSession(Int(form, "uid"), Str(form, "session"));
-        if (account == null)
+        var user = SessionUser(form, s);
+        if (user == null)
         {
             return new Reply(Code.UID_SECRET_FAIL, null);
         }
-        var user = s.Users[account.Uid];
         var request = user.FriendRequests.FirstOrDefault(r => r.Uid == Int(form, "friendUid"));
         if (request == null)
         {
@@ -582,12 +578,11 @@ public class GameServer
     // Every uid must have a request pending, or none is rejected; the reply is the requests that are left.
     private Reply RejectFriends(NameValueCollection form, ServerState s)
     {
-        var account = s.FindSession(Int(form, "uid"), Str(form, "session"));
-        if (account == null)
+        var user = SessionUser(form, s);
+        if (user == null)
         {
             return new Reply(Code.UID_SECRET_FAIL, null);
         }
-        var user = s.Users[account.Uid];
         var uids = Str(form, "friendUids").Split(',', StringSplitOptions.RemoveEmptyEntries).Select(uid => int.Parse(uid)).ToList();
         if (uids.Count == 0 || uids.Any(uid => !user.FriendRequests.Any(r => r.Uid == uid)))
         {
