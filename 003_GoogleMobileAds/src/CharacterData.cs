@@ -489,15 +489,15 @@ public class CharacterData
     /// </summary>
     public void ReleaseMp()
     {
-        // Normally using a skill empties MP; with fairy 24 only one plain maxMp is spent, so MP
-        // stored above maxMp is kept.
+        // Normally using a skill empties MP; with fairy 24 only one plain maxMp is spent from the
+        // capped MP, so MP stored above maxMp is kept.
         if (player.currentFairyId != 24)
         {
             _currentMp = 0;
         }
         else
         {
-            _currentMp = _currentMp - character.maxMp;
+            _currentMp = currentMp - character.maxMp;
         }
     }
 

@@ -22,7 +22,7 @@ public class CharacterStatsBonus
         ONHIT_TAGET_SPEED_ADD = 1104,
         //1151~1200 Perform when self hit
         ONHIT_SELF_SLOW_ONLY_2ITEMS = 1151,
-        ONHIT_SELF_SLOW_ONLY_ALL = 1151,
+        ONHIT_SELF_SLOW_ONLY_ALL = 1152,
 
         //1201~1250 Draw item with
         DRAW_ITEM_WHEN_DIVE = 1201,

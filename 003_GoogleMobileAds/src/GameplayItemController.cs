@@ -361,7 +361,7 @@ public class GameplayItemController : iMono
                         player,
                         itemID
                     );
-        RpcPlayerFireItem(player);
+        RpcPlayerFireItem(player, itemData);
     }
 
     public void RpcPlayerFireItem(Player player)
@@ -439,8 +439,8 @@ public class GameplayItemController : iMono
         eventPackage.playerItemData = playerItemData;
         match.gamePlayHandler.RpcFullPlayerEvent(eventPackage);
 
-        //Remove item
-        player.characterData.currentItem.isUsed = true;
+        //Remove item (an item fired by its id may be fired with none held)
+        if (player.characterData.haveItem) player.characterData.currentItem.isUsed = true;
 
         //2F. if myself
         if (player.isMe)

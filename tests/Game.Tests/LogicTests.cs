@@ -30,7 +30,10 @@ public class LogicTests
     {
         Assert.Equal(1f, MathLib.GetValueInSinCurve(0.25f, 360f), 4);
         Assert.Equal(0.5f, MathLib.percentBetween(0f, -10f, 10f));
+        Assert.Equal(0.5f, MathLib.percentBetween(15f, 10f, 20f));
         Assert.Equal(new[] { 0f, 0.25f, 0.5f, 0.75f, 1f }, MathLib.separateOneInto(5));
+        Assert.Equal(new[] { 0.25f, 0.5f, 0.75f }, MathLib.separateOneInto(3, false));
+        Assert.Equal(new[] { 0.5f }, MathLib.separateOneInto(1));
         Assert.True(MathLib.AABB(new Rect(0, 0, 2, 2), new Rect(1.5f, 0, 2, 2)));
         Assert.False(MathLib.AABB(new Rect(0, 0, 2, 2), new Rect(3f, 0, 2, 2)));
         MathLib.SeperateFloat(-1.25f, out int integer, out float fraction);
@@ -104,6 +107,7 @@ public class ProductionDataTests
         Assert.Equal("Speed +5", new CharacterStatsBonus { type = CharacterStatsBonus.Type.STATS_SPEED_FLAT, Value1 = 5 }.GetDescription());
         Assert.Equal("Endurance -2.5", new CharacterStatsBonus { type = CharacterStatsBonus.Type.STATS_ENDURANCE_FLAT, Value1 = -2.5f }.GetDescription());
         Assert.Equal("", new CharacterStatsBonus { type = CharacterStatsBonus.Type.DOUBLE_SKILL_BAR, Value1 = 1 }.GetDescription());
+        Assert.NotEqual(CharacterStatsBonus.Type.ONHIT_SELF_SLOW_ONLY_2ITEMS, CharacterStatsBonus.Type.ONHIT_SELF_SLOW_ONLY_ALL);
     }
 
     [Fact]

@@ -150,6 +150,11 @@ public class RaceItemTests
         Assert.True(players[0].characterData.itemBoots.isActivated);
         Assert.Equal(5f, players[0].characterData.itemShield.timeLeft, 1);
         Assert.Equal(1.5f, players[3].characterData.knockBack.timeLeft, 1);
+
+        // An item fired by its id goes off with none held.
+        Controller.RpcPlayerFireItem(players[0], (int)ItemType.Bomb);
+        GameRun.Do("wait 0.04");
+        Assert.Equal(2, Effects(players[3], "hit_Burn"));
     }
 
     [Fact]
@@ -218,6 +223,17 @@ public class RaceItemTests
         Assert.Equal(new[] { me, desmond }, players.Where(player => player.playerControl.currentActionManagerType == ActionManager.Type.KNOCK_DOWN));
         Assert.Equal(2f, me.characterData.knockDown.timeLeft, 1);
         Assert.Equal(1, Effects(desmond, "axe_Hit"));
+
+        // Fairy 24 holds MP up to twice maxMp, however many gems come past it: two skills.
+        me.currentFairyId = 24;
+        me.playerControl.SetActionManage(ActionManager.Type.RUNNING, 0);
+        for (int i = 0; i < 3; i++)
+        {
+            FullMp(me);
+        }
+        Controller.RpcPlayerUseSkill(me);
+        Controller.RpcPlayerUseSkill(me);
+        Assert.Equal(0f, me.characterData.currentMp);
     }
 
     [Fact]

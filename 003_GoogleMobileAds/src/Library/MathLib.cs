@@ -75,14 +75,15 @@ namespace Library{
 
 				public static float percentBetween(float value, float min, float max){
 					// value 0 with min -10 and max 10 gives 10 / 20 = 0.5.
-					return (value + Mathf.Abs(min)) / (Mathf.Abs(min) + max);
+					return (value - min) / (max - min);
 				}
 
 				public static float[] separateOneInto(int parts, bool includeHeadTail = true){
 					float[] ret = new float[parts];
 					for(int i = 0; i < parts; i++){
-						// Even steps from 0 to 1: parts 5 gives 0, .25, .5, .75, 1.
-						ret[i] = ((float)i) / ((float)(parts-1));
+						// Even steps from 0 to 1: parts 5 gives 0, .25, .5, .75, 1; without the head and
+						// tail, parts 3 gives .25, .5, .75, and a single part sits at .5.
+						ret[i] = (includeHeadTail && parts > 1) ? ((float)i) / ((float)(parts-1)) : ((float)(i + 1)) / ((float)(parts + 1));
 					}
 					return ret;
 				}
