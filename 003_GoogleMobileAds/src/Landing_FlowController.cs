@@ -46,7 +46,7 @@ public class Landing_FlowController
             {
                 if (sameApiAddress) GameInit_SetupLanguage();
                 else GameInit_LoadDatabase();
-            }, ShowMaintenanceDialog, ShowExpiredVersionDialog).Request(false);
+            }, (string detailUrl) => ShowMaintenanceDialog(detailUrl, GameInit_LoadDatabase), ShowExpiredVersionDialog).Request(false);
         });
     }
     private void GameInit_SetupLanguage()
@@ -131,7 +131,7 @@ public class Landing_FlowController
                 break;
 
             case LoginFailType.MAINTENANCE:
-                ShowMaintenanceDialog(value);
+                ShowMaintenanceDialog(value, ReLogin);
                 break;
 
             case LoginFailType.VERSION_EXPRIED:
@@ -213,7 +213,7 @@ public class Landing_FlowController
                 }, true);
                 DialogController.Show(dialogSetting);
             },
-            ShowMaintenanceDialog,
+            (string detailUrl) => ShowMaintenanceDialog(detailUrl, ReLogin),
             ShowExpiredVersionDialog,
             () =>
             {
@@ -242,7 +242,7 @@ public class Landing_FlowController
                 }, true);
                 DialogController.Show(dialogSetting);
             },
-            ShowMaintenanceDialog,
+            (string detailUrl) => ShowMaintenanceDialog(detailUrl, ReLogin),
             ShowExpiredVersionDialog,
             () =>
             {
@@ -515,7 +515,7 @@ public class Landing_FlowController
         DialogController.Show(dialogSetting);
     }
 
-    private void ShowMaintenanceDialog(string detailUrl)
+    private void ShowMaintenanceDialog(string detailUrl, System.Action onRestart)
     {
         // Initial dialog setting
         DialogSetting dialogSetting = new DialogSetting();
@@ -534,11 +534,11 @@ public class Landing_FlowController
         {
             DialogController.ShowLoading();
 
-            // Wait for 5 seconds and reLogin
+            // Wait for 5 seconds and restart the step that met the maintenance
             Common.RunDelayAction(() =>
             {
                 DialogController.DismissCurrent();
-                ReLogin();
+                onRestart();
             }, 5);
         }, true);
         restartButton.buttonSprite = "GrowButton_Brown";

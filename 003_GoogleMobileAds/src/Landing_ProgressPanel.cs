@@ -77,8 +77,8 @@ public class Landing_ProgressPanel : UIComponent
                     float currentAmount = Easing.EaseOutCubic(start, end, offset);
                     progressForegroundSprite.dimensions = new Vector2(progressWidth * currentAmount, progressHeight);
 
-                    // Update foreground color
-                    progressForegroundSprite.color = GetProgressForegroundColor(currentAmount);
+                    // Update foreground color, at the panel's alpha
+                    progressForegroundSprite.color = GetProgressForegroundColor(currentAmount) * new Color(1, 1, 1, _alpha);
                 },
                 () =>
                 {

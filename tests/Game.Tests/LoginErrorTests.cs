@@ -30,7 +30,7 @@ public class LoginErrorTests
     }
 
     [Fact]
-    public void MaintenanceOpensItsPageAndRestartLogsInAgainAfterFiveSeconds()
+    public void MaintenanceOpensItsPageAndRestartLoadsAgainAfterFiveSeconds()
     {
         GameRun.Start("maintenance=true");
         Assert.Contains("Server Maintenance", GameRun.Do("wait 2", "screen"));
@@ -41,7 +41,9 @@ public class LoginErrorTests
         GameRun.Do("tap Restart");
         GameRun.State.Maintenance = false;
         Assert.Contains("Loading...", GameRun.Do("wait 4.9", "screen"));
-        Assert.Contains("[Guest Login]", GameRun.Do("wait 1", "screen"));
+        string loaded = GameRun.Do("wait 5", "screen");
+        Assert.Contains("[Guest Login]", loaded);
+        Assert.DoesNotContain("Loading game data...", loaded);
     }
 
     [Fact]
