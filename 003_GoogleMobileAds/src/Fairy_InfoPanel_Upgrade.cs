@@ -133,10 +133,11 @@ public class Fairy_InfoPanel_Upgrade : UIComponent
 
     public void SetupProgressBar(int current, int max)
     {
-        // When full, the bar turns green and pulses alpha 1 to 0.7 every 1.5 s. Stop is called
-        // only on the other branch, so refreshing a full bar again starts another tween.
+        // When full, the bar turns green and pulses alpha 1 to 0.7 every 1.5 s; a running pulse is
+        // stopped first, so refreshing a full bar again keeps one tween.
         if (current >= max)
         {
+            iTween.Stop(progressBarSprite.gameObject);
             iTween.ValueTo(progressBarSprite.gameObject,
                 iTween.Hash(
                 "time", 1.5f,

@@ -16,11 +16,15 @@ public class Fairy_Platform : Button
 
     /// <summary>
     /// Stopping coroutines first means a new draw cancels any running one, whose onSettled and
-    /// onComplete then never fire.
+    /// onComplete then never fire; its fairy model is destroyed with it.
     /// </summary>
     public void PlayDrawAnimation(int fairyId, Action onSettled, Action onComplete)
     {
         StopAllCoroutines();
+        foreach (Transform fairyModel_T in fairyContainer_T)
+        {
+            DestroyObject(fairyModel_T.gameObject);
+        }
         StartCoroutine(PlayFairyOut(fairyId, onSettled, onComplete));
     }
 

@@ -87,6 +87,13 @@ public class FairyTests
         Assert.Equal(0, User.QualityEggs);
         Assert.Equal(2, User.Fairies.Sum(f => f.Copies));
         Assert.Contains("No egg of this kind is left.", GameRun.Do("tap Rank B Fairy", "wait 1", "tap Draw with an Egg", "wait 1", "screen"));
+
+        // A draw started while another runs takes the other's fairy model away with it.
+        View.platform.PlayDrawAnimation(21, () => { }, () => { });
+        GameRun.Do("wait 1");
+        View.platform.PlayDrawAnimation(21, () => { }, () => { });
+        GameRun.Do("wait 6");
+        Assert.Equal(0, View.platform.fairyContainer_T.childCount);
     }
 
     [Fact]
@@ -182,7 +189,9 @@ public class FairyTests
         Assert.Equal(92.5f, upgrade.progressBarSprite.dimensions.x, 3);
         Assert.Equal(185f / 255f, upgrade.progressBarSprite.color.g, 3);
         upgrade.SetupProgressBar(12, 10);
+        upgrade.SetupProgressBar(12, 10);
         GameRun.Do("wait 0.1");
+        Assert.Single(upgrade.progressBarSprite.gameObject.GetComponents<iTween>());
         Assert.Equal(160f, upgrade.progressBarSprite.dimensions.x, 3);
         Assert.Equal(1f, upgrade.progressBarSprite.color.g, 3);
     }
