@@ -88,6 +88,9 @@ public class AdsButton : UIComponent
                     ).Request();
                 });
             }
+        }, (errorCode) =>
+        {
+            Ads_FlowController.ShowErrorDialog();
         }).Request();
     }
 

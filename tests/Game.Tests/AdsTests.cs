@@ -80,12 +80,15 @@ public class AdsTests
     }
 
     [Fact]
-    public void ARefusedClaimAfterAVideoShowsTheErrorDialog()
+    public void ARefusedRewardOrClaimShowsTheErrorDialog()
     {
         AdsReady(1);
         GameRun.StartAtHome("admobRefuseClaims=true");
         Game.Config.adsMinWatchSecond = 1;
-        Assert.Contains("The Server Refused the Request", GameRun.Do("tap button", "wait 1", "tap OK", "wait 1", "screen"));
+        GameRun.State.Maintenance = true;
+        Assert.Contains("The Server Refused the Request", GameRun.Do("tap button", "wait 1", "screen"));
+        GameRun.State.Maintenance = false;
+        Assert.Contains("The Server Refused the Request", GameRun.Do("tap OK", "tap button", "wait 1", "tap OK", "wait 1", "screen"));
         Assert.Equal(5000, Coins);
     }
 

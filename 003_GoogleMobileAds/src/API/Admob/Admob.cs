@@ -56,10 +56,12 @@ namespace API.Admob
         }
 
         Action<Result> onSuccess;
+        Action<int> onException;
 
-        public AdmobView( bool haveAds, Action<Result> onSuccess)
+        public AdmobView( bool haveAds, Action<Result> onSuccess, Action<int> onException)
         {
             this.onSuccess = onSuccess;
+            this.onException = onException;
             this.AddParam("haveAds", haveAds);
         }
 
@@ -88,6 +90,7 @@ namespace API.Admob
 
         protected override void OnAPICallbackException(int errorCode, string message, object errorObject)
         {
+            this.onException(errorCode);
         }
     }
 }
