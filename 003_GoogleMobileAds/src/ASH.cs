@@ -33,7 +33,7 @@ public class ASH : MonoBehaviour
 		fixedUpdateTimer = 0;
 	}
 
-	void FixedUpdate()
+	void Update()
 	{
 		fixedUpdateTimer += Time.deltaTime;
 

@@ -212,13 +212,14 @@ public class Activity : iMono
     }
 
     /// <summary>
-    /// Any exception from the action is swallowed, so a failing delayed action leaves no trace.
+    /// Any exception from the action is caught and logged.
     /// </summary>
     IEnumerator DelayAction(Action action, float delay) {
         yield return new WaitForSeconds(delay);
         try {
             action();
-        } catch {
+        } catch (Exception exception) {
+            Debug.LogException(exception);
         }
     }
 

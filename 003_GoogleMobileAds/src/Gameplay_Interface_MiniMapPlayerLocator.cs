@@ -61,6 +61,7 @@ public class Gameplay_Interface_MiniMapPlayerLocator : UIComponent
         }
         else
         {
+            downloadUrl = string.Empty;
             SetAvatar(RSProductionData.Get().characterSettingPresetDict[player.currentCharacter.characterId].avatarIconTexture);
         }
     }

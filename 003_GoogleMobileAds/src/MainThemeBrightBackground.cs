@@ -47,9 +47,9 @@ public class MainThemeBrightBackground : BackgroundTemplate {
 	}
 	
 	public void SetBrightness( bool darken ) {
-		// The red channel is taken as the current brightness factor, so an interrupted fade
-		// resumes from where it stopped.
-		float from = backgroundSprite.color.r;
+		// The red channel over the base red is the current brightness factor, so an interrupted
+		// fade resumes from where it stopped.
+		float from = backgroundSprite.color.r / bgColor.r;
 		
 		// Stops any running dim tween so two tweens never drive the colour at once.
 		iTween.Stop( backgroundSprite.gameObject );
