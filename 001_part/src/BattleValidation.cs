@@ -13,7 +13,7 @@ public class BattleValidation
     {
         string input = uid + guidHash + privateKey;
 
-        System.Security.Cryptography.MD5 md5 = System.Security.Cryptography.MD5.Create();
+        using System.Security.Cryptography.MD5 md5 = System.Security.Cryptography.MD5.Create();
 
         byte[] inputBytes = System.Text.Encoding.Default.GetBytes(input);
         byte[] hash = md5.ComputeHash(inputBytes);

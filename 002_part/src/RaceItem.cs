@@ -37,6 +37,9 @@ public class RaceItem
 	    {11, new int[]{25,8,5,0}}
     };
 
+    // One generator for every pick, so picks in the same moment don't share a seed.
+    static Random random = new Random();
+
     /// <summary>
     /// playerIndex must be 1 to 4 because it indexes each four-entry weight row. Returns 0 if no
     /// item has a positive weight.
@@ -44,7 +47,7 @@ public class RaceItem
     public static int pickRaceItem(int playerIndex,bool haveShield = false)
     {
 		int itemId = 0;
-        var rand = new Random();
+        var rand = random;
         var rangeDict = new Dictionary<int,int[]>();
         int maxRange = 0;
 		
