@@ -19,7 +19,7 @@ public class ASH : MonoBehaviour
 
 	ObscuredInt ptMax = 4;
 
-	ObscuredFloat fixedUpdateTimer = 0f;
+	ObscuredFloat gameTimer = 0f;
 
 	void Start()
 	{
@@ -30,23 +30,23 @@ public class ASH : MonoBehaviour
 	void ResetTimer()
 	{
 		lastDateTime = System.DateTime.Now;
-		fixedUpdateTimer = 0;
+		gameTimer = 0;
 	}
 
 	void Update()
 	{
-		fixedUpdateTimer += Time.deltaTime;
+		gameTimer += Time.deltaTime;
 
-		if ( fixedUpdateTimer >= coolDown )
+		if ( gameTimer >= coolDown )
 		{
 			// The wall time passed since the last reset, to compare with the accumulated game
 			// time.
 			float sec = Mathf.Abs((float)( System.DateTime.Now - lastDateTime ).TotalSeconds);
 
-			float dec = Mathf.Abs( (float)fixedUpdateTimer - sec );
+			float difference = Mathf.Abs( (float)gameTimer - sec );
 			// Example: 1.00s of game time against 0.90s of wall time gives a difference of 0.10,
 			// which is over 0.03 and scores a point.
-			if ( dec > mistake )
+			if ( difference > mistake )
 			{
 				pt++;
 			}

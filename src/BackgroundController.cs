@@ -109,17 +109,17 @@ public class BackgroundController : iMono {
 	
 	BackgroundTemplate GetTemplate( BackgroundId backgroundId ) {
 		// An id missing from map throws KeyNotFoundException.
-		GameObject templatePrefab = (GameObject)UnityEngine.Object.Instantiate( Resources.Load( "Backgrounds/" + map[backgroundId] ) );
-		BackgroundTemplate template = templatePrefab.GetComponent<BackgroundTemplate>();
+		GameObject templateObject = (GameObject)UnityEngine.Object.Instantiate( Resources.Load( "Backgrounds/" + map[backgroundId] ) );
+		BackgroundTemplate template = templateObject.GetComponent<BackgroundTemplate>();
 		
 		// A prefab without a BackgroundTemplate component is discarded, and the load then ends
 		// without a transition.
 		if( template == null ) {
-			UnityEngine.Object.DestroyObject( templatePrefab );
+			UnityEngine.Object.DestroyObject( templateObject );
 			return null;
 		}
 		
-		template.name = "[BC]" + templatePrefab.name;
+		template.name = "[BC]" + templateObject.name;
 		template.transform.parent = transform;
 		template.transform.localPosition = Vector3.zero;
 		template.transform.localEulerAngles = Vector3.zero;

@@ -50,12 +50,12 @@ public class CharacterData
     public float jumpUpForce1
     {
         get {
-            float outLook = Game.Config.playerJump1Upforce;
+            float force = Game.Config.playerJump1Upforce;
             // The jump bonus is a fraction added to 1, so a base of 10 with a bonus of 0.2 gives
             // 10 * 1.2 = 12.
-            outLook = outLook * (1 + StatBonusManager.GetStateBouns(StatBonusManager.Type.CHARACTER_BONUS_JUMP_FORCE, player));
+            force = force * (1 + StatBonusManager.GetStateBouns(StatBonusManager.Type.CHARACTER_BONUS_JUMP_FORCE, player));
 
-            return outLook;
+            return force;
         }
     }
 
@@ -66,10 +66,10 @@ public class CharacterData
     {
         get
         {
-            float outLook = Game.Config.playerJump2Upforce;
-            outLook = outLook * (1 + StatBonusManager.GetStateBouns(StatBonusManager.Type.CHARACTER_BONUS_JUMP_FORCE, player));
+            float force = Game.Config.playerJump2Upforce;
+            force = force * (1 + StatBonusManager.GetStateBouns(StatBonusManager.Type.CHARACTER_BONUS_JUMP_FORCE, player));
 
-            return outLook;
+            return force;
         }
     }
 
@@ -432,14 +432,14 @@ public class CharacterData
         get 
         {
 
-            float outLook = Game.Config.baseDiveDuration;
+            float duration = Game.Config.baseDiveDuration;
 
             // Fairy 21 scales the dive duration by its fairy effect.
             if (player.currentFairyId == 21)
             {
-                outLook = outLook * FairyEffectManager.GetFairyEffect(player);
+                duration = duration * FairyEffectManager.GetFairyEffect(player);
             }
-                return Mathf.Max(0.1f, outLook); 
+                return Mathf.Max(0.1f, duration); 
         }
     }
 

@@ -17,7 +17,7 @@ public class Fairy_DrawTypePanel : UIComponent
     public tk2dSlicedSprite breakLineSprite;
     public tk2dSprite titleIconSprite;
     Label nameLabel;
-    Label titleLabel;
+    Label descriptionLabel;
 
     //Counter section
     public Transform counterPanelJoint_T;
@@ -91,23 +91,23 @@ public class Fairy_DrawTypePanel : UIComponent
         // it (-60).
         nameLabel.localY = -titleHeight + spacing;
 
-        titleLabel = Label.Create(mainJoint_T);
-        titleLabel.SetText(isLeft ? "@ui.fairy.coinDraw.description" : "@ui.fairy.diamondDraw.description")
+        descriptionLabel = Label.Create(mainJoint_T);
+        descriptionLabel.SetText(isLeft ? "@ui.fairy.coinDraw.description" : "@ui.fairy.diamondDraw.description")
             .SetSize(7f)
             .SetColor(titleBreakLineColor)
             .SetTextAnchor(isLeft ? TextAnchor.UpperLeft : TextAnchor.UpperRight);
-        titleLabel.localX = isLeft ? (iconSize + spacing) : -(iconSize + spacing);
-        titleLabel.localY = -titleHeight - spacing;
+        descriptionLabel.localX = isLeft ? (iconSize + spacing) : -(iconSize + spacing);
+        descriptionLabel.localY = -titleHeight - spacing;
 
 
         if (isLeft)
         {
-            counterPanelJoint_T.transform.localPosition = new Vector3(titleLabel.localX, titleLabel.localY - 45, 0f);
+            counterPanelJoint_T.transform.localPosition = new Vector3(descriptionLabel.localX, descriptionLabel.localY - 45, 0f);
         } else
         {
             // Shifted a further 180 left so the right-hand counter lines up with right-aligned
             // text.
-            counterPanelJoint_T.transform.localPosition = new Vector3(titleLabel.localX - 180, titleLabel.localY - 45, 0f);
+            counterPanelJoint_T.transform.localPosition = new Vector3(descriptionLabel.localX - 180, descriptionLabel.localY - 45, 0f);
         }
 
         counterTitleLabel.SetText("@ui.fairy.eggsCounter.title").Commit();
@@ -143,7 +143,7 @@ public class Fairy_DrawTypePanel : UIComponent
         set
         {
             nameLabel.SetColor(new Color(titleTextColor.r, titleTextColor.g, titleTextColor.b, value)).Commit();
-            titleLabel.SetColor(new Color(titleBreakLineColor.r, titleBreakLineColor.g, titleBreakLineColor.b, value)).Commit();
+            descriptionLabel.SetColor(new Color(titleBreakLineColor.r, titleBreakLineColor.g, titleBreakLineColor.b, value)).Commit();
             counterTitleLabel.SetColor(new Color(1f, 1f, 1f, value)).Commit();
             counterContentLabel.SetColor(new Color(titleTextColor.r, titleTextColor.g, titleTextColor.b, value)).Commit();
 

@@ -85,9 +85,9 @@ public class Fairy_InfoPanel_Upgrade : UIComponent
         walkInOut = 0;
     }
 
-    public void Refresh(Data.Fairy itemData)
+    public void Refresh(Data.Fairy fairy)
     {
-        fairyData = itemData;
+        fairyData = fairy;
 
         var userFairy = new Data.UserFairy(Game.runtimeData.user, fairyData);
 

@@ -127,8 +127,8 @@ public class GameplayItemController : iMono
 
     public void OnPlayerHitByItem(Player player, PlayerItemData playerItemData)
     {
-        //For reforge (final missile)
-        bool hasLightningRod_reforge2 = false;
+        //Lightning rod (jelly fish)
+        bool hasLightningRod = false;
         // If any racer in the match has the JELLY_FISH fairy, the lightning shield effect plays on
         // the target whatever its shield state.
         if (playerItemData.type == ItemType.Lightning)
@@ -136,19 +136,19 @@ public class GameplayItemController : iMono
             //check if any player has fairy == lighting rod
             foreach (Player _player in Match.GetCurrentMatch().players)
             {
-                if (_player.currentFairyId == (int)FairyId.JELLY_FISH && !hasLightningRod_reforge2)
+                if (_player.currentFairyId == (int)FairyId.JELLY_FISH && !hasLightningRod)
                 {
-                    hasLightningRod_reforge2 = true;
+                    hasLightningRod = true;
                     break;
                 }
             }
 
-            if (hasLightningRod_reforge2)
+            if (hasLightningRod)
             {
                 player.playerControl.visableObjectControl.PlayEffect_LightingShield();
             }
         }
-        //end: for reforge (final missile)
+        //end: lightning rod (jelly fish)
 
         if (!player.characterData.canPlayerHitByItem)
         {
@@ -178,19 +178,19 @@ public class GameplayItemController : iMono
 
             if (playerItemData.type == ItemType.Lightning)
             {
-                bool hitLightingRod_reforge2 = false;
+                bool hitLightningRod = false;
                 if (player.currentFairyId == (int)FairyId.JELLY_FISH)
                 {
-                    hitLightingRod_reforge2 = true;
+                    hitLightningRod = true;
                 }
 
                 // With a JELLY_FISH fairy anywhere in the match, lightning does no harm. The early
                 // return skips the hit event, and only a target that holds that fairy itself gets
                 // its fairy boost extended.
-                if (hasLightningRod_reforge2)
+                if (hasLightningRod)
                 {
                     //apply buff without harm
-                    if (hitLightingRod_reforge2)
+                    if (hitLightningRod)
                     {
                         player.characterData.fairyBoost.ExtendTime(FairyEffectManager.GetFairyEffect(player), true);
                     }
@@ -405,19 +405,19 @@ public class GameplayItemController : iMono
 
             case ItemType.FinalMissile:
                 //use searchKey of son and the skill to lock
-                List<Player> playersHaveItem = match.players.FindAll(x => x.isOnTrack);
+                List<Player> playersOnTrack = match.players.FindAll(x => x.isOnTrack);
                 string finalMissileTargetSearchKey = string.Empty;
-                if (playersHaveItem.Count > 0)
+                if (playersOnTrack.Count > 0)
                 {
                     // Sorted by localX descending, so the first unhidden racer on track is the
                     // furthest along, e.g. localX 120, 95 and 80 are tried in that order. The
                     // firing racer is in this list too.
-                    playersHaveItem.Sort((x, y) => y.playerControl.physicsControl.localX.CompareTo(x.playerControl.physicsControl.localX));
-                    for (int i = 0; i < playersHaveItem.Count; i++)
+                    playersOnTrack.Sort((x, y) => y.playerControl.physicsControl.localX.CompareTo(x.playerControl.physicsControl.localX));
+                    for (int i = 0; i < playersOnTrack.Count; i++)
                     {
-                        if (!playersHaveItem[i].characterData.hide.isActivated)
+                        if (!playersOnTrack[i].characterData.hide.isActivated)
                         {
-                            finalMissileTargetSearchKey = playersHaveItem[i].searchKey.ToString();
+                            finalMissileTargetSearchKey = playersOnTrack[i].searchKey.ToString();
                             break;
                         }
                     }

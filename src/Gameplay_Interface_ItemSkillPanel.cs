@@ -232,7 +232,7 @@ public class Gameplay_Interface_ItemSkillPanel : UIComponent
 
     /// <summary>
     /// Up to 1.0 one bar fills by cutoff. Above 1.0 the ratio is split by MathLib.SeperateFloat:
-    /// the exponent picks the colour pair and the coefficient fills the second bar over a full
+    /// the whole part picks the colour pair and the fraction fills the second bar over a full
     /// first bar.
     /// </summary>
     void RefreshSkillBar(float ratio)
@@ -249,11 +249,11 @@ public class Gameplay_Interface_ItemSkillPanel : UIComponent
         {
             mpBar2_R.gameObject.SetActive(true);
 
-            int exponent;
-            float coefficient;
-            MathLib.SeperateFloat(ratio, out exponent, out coefficient);
+            int wholePart;
+            float fraction;
+            MathLib.SeperateFloat(ratio, out wholePart, out fraction);
 
-            switch (exponent)
+            switch (wholePart)
             {
                 case 1:
                     mpBar_R.material.color = Bar1_Color;
@@ -275,7 +275,7 @@ public class Gameplay_Interface_ItemSkillPanel : UIComponent
                     mpBar_R.material.color = Bar5_Color;
                     mpBar2_R.material.color = Bar6_Color;
                     break;
-                // Exponents of 6 and above, and any other value, show both bars in the last
+                // Whole parts of 6 and above, and any other value, show both bars in the last
                 // colour.
                 default:
                     mpBar_R.material.color = Bar6_Color;
@@ -284,7 +284,7 @@ public class Gameplay_Interface_ItemSkillPanel : UIComponent
             }
 
             mpBar_R.material.SetFloat("_Cutoff", Mathf.Clamp(0 , 0.02f, 0.98f));
-            mpBar2_R.material.SetFloat("_Cutoff", Mathf.Clamp(1.0f - coefficient, 0.02f, 0.98f));
+            mpBar2_R.material.SetFloat("_Cutoff", Mathf.Clamp(1.0f - fraction, 0.02f, 0.98f));
         }
     }
 

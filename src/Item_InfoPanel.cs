@@ -620,10 +620,10 @@ public class Item_InfoPanel_Reforge : UIComponent {
 		
 		// Any tapped button carrying a reforge-button component switches the view and reports the
 		// choice; the unlock panel sees the tap first.
-		var itemPresetButton = button.GetComponent<Item_InfoPanel_Reforge_Button>();
-		if (itemPresetButton != null) {
-			ViewReforge(itemPresetButton.itemData, itemPresetButton.reforgeId);
-			onSwitchReforge(itemPresetButton.itemData, itemPresetButton.reforgeId);
+		var reforgeButton = button.GetComponent<Item_InfoPanel_Reforge_Button>();
+		if (reforgeButton != null) {
+			ViewReforge(reforgeButton.itemData, reforgeButton.reforgeId);
+			onSwitchReforge(reforgeButton.itemData, reforgeButton.reforgeId);
 		}
 	}
 	

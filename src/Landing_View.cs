@@ -109,11 +109,11 @@ public class Landing_View : View
         }
     }
 
-    public override void OnWalkInOut(float process)
+    public override void OnWalkInOut(float offset)
     {
-        splashSprite.color = new Color(1, 1, 1, process);
-        versionText.SetColor(new Color(0.1f, 0.1f, 0.1f, process)).Commit();
-        base.OnWalkInOut(process);
+        splashSprite.color = new Color(1, 1, 1, offset);
+        versionText.SetColor(new Color(0.1f, 0.1f, 0.1f, offset)).Commit();
+        base.OnWalkInOut(offset);
     }
 
 

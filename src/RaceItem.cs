@@ -47,17 +47,16 @@ public class RaceItem
     public static int pickRaceItem(int playerIndex,bool haveShield = false)
     {
 		int itemId = 0;
-        var rand = random;
         var rangeDict = new Dictionary<int,int[]>();
         int maxRange = 0;
 		
 		if(haveShield){
 			foreach(var itemProb in itemListNoShield){
-				int i = itemProb.Value[playerIndex-1];
+				int weight = itemProb.Value[playerIndex-1];
 				// Zero-weight items get no range, so they can never be picked.
-				if(i > 0){
+				if(weight > 0){
 					int tmpLastValue = maxRange;
-					maxRange = maxRange + i;
+					maxRange = maxRange + weight;
 					// Ranges are half-open and cumulative. For 1st place without a shield: item 5
 					// is [0,1), item 6 is [1,6), and so on up to item 11 at [64,89).
 					rangeDict.Add(itemProb.Key,new int[]{tmpLastValue,maxRange});
@@ -65,16 +64,16 @@ public class RaceItem
 		   }	
 		}else{
 			foreach(var itemProb in itemList){
-				int i = itemProb.Value[playerIndex-1];
-				if(i > 0){
+				int weight = itemProb.Value[playerIndex-1];
+				if(weight > 0){
 					int tmpLastValue = maxRange;
-					maxRange = maxRange + i;
+					maxRange = maxRange + weight;
 					rangeDict.Add(itemProb.Key,new int[]{tmpLastValue,maxRange});
 				}
 		   }
 		}
         // The draw is in [0,maxRange), so it lands in exactly one range.
-        double itemGet = rand.NextDouble()*maxRange;
+        double itemGet = random.NextDouble()*maxRange;
         rangeDict.ToList().ForEach( kvp =>{
             if(itemGet >= kvp.Value[0] && itemGet < kvp.Value[1]){
               itemId =  kvp.Key;

@@ -73,13 +73,13 @@ namespace API.Admob
         protected override void OnAPICallback(string apiResult)
         {
             Result result = new Result();
-            bool idAds = false;
-            bool.TryParse(JsonObject.GetValueByKey(apiResult, "ads"), out idAds);
+            bool isAds = false;
+            bool.TryParse(JsonObject.GetValueByKey(apiResult, "ads"), out isAds);
             
             var dataJson = Json.Deserialize(apiResult) as Dictionary<string, object>;
             var rewardJson = new GameApi.Reward(dataJson["reward"] as Dictionary<string, object>);
 
-            result.isAds = idAds;
+            result.isAds = isAds;
             result.reward = new Data.Reward(rewardJson);
 
             if (this.onSuccess != null)
