@@ -152,7 +152,7 @@ public class Activity : iMono
         if (uniWebView != null) {
             DestroyObject(uniWebView.gameObject);
         }
-        uniWebView = ((GameObject)Instantiate(uniWebViewObject_Prefab)).GetComponent<UniWebView>();
+        uniWebView = Instantiate(uniWebViewObject_Prefab).GetComponent<UniWebView>();
         uniWebView.OnReceivedMessage += (webview, message) => {
             if (onReceivedMessage != null) {
                 onReceivedMessage(message);
@@ -227,7 +227,7 @@ public class Activity : iMono
         get {
             if (_googleAnalytics == null) {
                 // Created lazily and parented here, so it is destroyed along with this object.
-                _googleAnalytics = ((GameObject)Instantiate(GoogleAnalyticsPrefab)).GetComponent<GoogleAnalyticsV4>();
+                _googleAnalytics = Instantiate(GoogleAnalyticsPrefab).GetComponent<GoogleAnalyticsV4>();
                 _googleAnalytics.gameObject.transform.parent = transform;
             }
 

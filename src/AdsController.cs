@@ -51,11 +51,9 @@ public class AdsController : MonoBehaviour
 
 		foreach(AdsService service in instance.serviceList)
 		{
-            AdsService s = service;
-
-            s.Setup();
-			s.onAdsLoaded = OnAdsLoaded;
-			s.onAdsClosed =
+            service.Setup();
+			service.onAdsLoaded = OnAdsLoaded;
+			service.onAdsClosed =
                 (bool shouldReward) => {
                     if (shouldReward && onAdClosed != null)
 				        onAdClosed ();

@@ -52,8 +52,7 @@ public class AdsButton : UIComponent
 
     public override void OnButtonTap(Button button)
     {
-        bool isAds = false;
-        isAds = AdsController.isAvailible();
+        bool isAds = AdsController.isAvailible();
         new AdmobView(isAds, (result) =>
         {
             // Recorded as soon as the server replies, before any dialog is shown, and the button
@@ -101,7 +100,7 @@ public class AdsButton : UIComponent
 
         // Nothing is claimed and no dialog is shown when the watch time falls short of
         // adsMinWatchSecond.
-        if (AdsController.isWatchAdsValid((int)Game.Config.adsMinWatchSecond))
+        if (AdsController.isWatchAdsValid(Game.Config.adsMinWatchSecond))
         {
             new AdmobClaim(reward, () =>
             {

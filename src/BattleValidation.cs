@@ -18,9 +18,7 @@ public class BattleValidation
         byte[] inputBytes = System.Text.Encoding.Default.GetBytes(input);
         byte[] hash = md5.ComputeHash(inputBytes);
 
-        string output = System.Convert.ToBase64String(hash);
-        input = output;
-        return input;
+        return System.Convert.ToBase64String(hash);
     }
 
     public bool CheckHash(string guidHash, string encryptedHash)

@@ -65,7 +65,7 @@ public static class Common
     /// </summary>
     public static T InstantiateAt<T>(GameObject prefab, Transform parent) where T : Component
     {
-        GameObject obj = (GameObject)UnityEngine.Object.Instantiate(prefab);
+        GameObject obj = UnityEngine.Object.Instantiate(prefab);
         obj.transform.parent = parent;
         obj.transform.localPosition = Vector3.zero;
         obj.transform.localScale = Vector3.one;

@@ -211,7 +211,7 @@ public class FacebookController
                                 {
                                     if( result.Error == null )
                                 {
-                                    IDictionary<string,object> resultDict = ((IGraphResult)result).ResultDictionary;
+                                    IDictionary<string,object> resultDict = result.ResultDictionary;
                                     // A reply without "data" still completes, with an empty list.
                                     if (resultDict.ContainsKey("data"))
                                     {

@@ -72,7 +72,7 @@ public class Fairy_InfoPanel : UIComponent
             }
         );
         gridPanel.localX = -450;
-        gridPanel.localY = -0;
+        gridPanel.localY = 0;
 
         // information
         fairyIcon = FairyIcon.Create(fairyIconContainer_T);
@@ -256,8 +256,8 @@ public class Fairy_InfoPanel : UIComponent
                                 // Refresh runs before the effect so the labels and bar already
                                 // show the new level when the level-up animation starts.
                                 Refresh(fairyData,
-                                    fairyCurrentLv == (int)Game.Config.fairyEffectLv1 ||
-                                    fairyCurrentLv == (int)Game.Config.fairyEffectLv2);
+                                    fairyCurrentLv == Game.Config.fairyEffectLv1 ||
+                                    fairyCurrentLv == Game.Config.fairyEffectLv2);
 
                                 StartCoroutine(PlayUpgradeEffect());
                             },

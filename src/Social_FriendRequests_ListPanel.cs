@@ -37,7 +37,7 @@ public class Social_FriendRequests_ListPanel : UIComponent
 				Social_FriendRequests_ListData friendListData = (Social_FriendRequests_ListData)d;
 				if ( friendListData.isRejectAll == false )
 				{
-					DialogController.Show((Data.BaseUser)friendListDatas[index].friend);
+					DialogController.Show(friendListDatas[index].friend);
 				}
 			},
 		};

@@ -39,8 +39,7 @@ public class SupersonicService : AdsService
 		string uniqueUserId = SystemInfo.deviceUniqueIdentifier;
 
 		// init rewarded video
-		string appId = currentAppID;
-		Agent.initRewardedVideo(appId, uniqueUserId);
+		Agent.initRewardedVideo(currentAppID, uniqueUserId);
 
 		//subscribe to rewarded video events
 		SupersonicEvents.onRewardedVideoAdRewardedEvent += OnAdsRewarded;

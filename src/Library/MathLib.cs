@@ -51,11 +51,9 @@ namespace Library{
 		
 		public static float AngleBetween(Vector3 originForward, Vector3 newForward, Vector3 negativeVector, bool toFullClock = false)
         {
-			Vector3 vector1  = originForward;
-			Vector3 vector2  = newForward;
             // Calculate the angle between the vectors.
  
-            float angle = Vector3.Angle(vector2,vector1);
+            float angle = Vector3.Angle(newForward,originForward);
             // Get a vector that is clockwise from the left-right plane.
  
          
@@ -65,7 +63,7 @@ namespace Library{
 
             // Get the signed angle from these pieces of information.
  
-            float signedAngle = Mathf.Sign(Vector3.Dot(vector2, clockwise)) * angle;
+            float signedAngle = Mathf.Sign(Vector3.Dot(newForward, clockwise)) * angle;
             if(toFullClock){
             // Maps -90 to 270, so results fall in 0..360.
             signedAngle = (signedAngle+360)%360;
