@@ -156,7 +156,7 @@ public class GameplayItemController : iMono
             if (player.characterData.itemShield.isActivated)
             {
                 player.playerControl.visableObjectControl.PlayEffect_ShieldBlocked();
-                if (player.itemDataDict[(int)ItemType.Shield].reforge == 2)
+                if (player.itemDataDict[(int)ItemType.Shield].reforge == (int)ItemReforgeIndex.OFFENSIVE_REFORGE)
                 {
                     //explode all items in front
                     player.playerControl.visableObjectControl.ExplodeShield();

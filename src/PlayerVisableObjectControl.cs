@@ -91,9 +91,9 @@ public class PlayerVisableObjectControl : iMono {
 				shieldPS = LoadAndPlaySelfEffect<ShieldPS>(gameEffects.shield_Active);
 
 				// Refore2
-				if (playerControl.player.itemDataDict[10].isReforge && playerControl.player.itemDataDict[10].reforge == 2) {
+				if (playerControl.player.itemDataDict[(int)ItemType.Shield].isReforge && playerControl.player.itemDataDict[(int)ItemType.Shield].reforge == (int)ItemReforgeIndex.OFFENSIVE_REFORGE) {
 					Data.Match match = Data.Match.GetCurrentMatch();
-					Data.PlayerItemData itemData = new Data.PlayerItemData(match, playerControl.player, 10);
+					Data.PlayerItemData itemData = new Data.PlayerItemData(match, playerControl.player, (int)ItemType.Shield);
 					// OnFire gets the item data before Activate, so the effect is set up before it
 					// starts.
 					shieldPS.OnFire(itemData);
@@ -152,7 +152,7 @@ public class PlayerVisableObjectControl : iMono {
 		if( speedUpPS == null ) {
 			if(playerControl.player.characterData.itemBoots.isActivated) {
 				// ** BOOTS_REFORGE1 **
-				if (playerControl.player.itemDataDict[7].isReforge && playerControl.player.itemDataDict[7].reforge == 1) {
+				if (playerControl.player.itemDataDict[(int)ItemType.SpeedUpBoots].isReforge && playerControl.player.itemDataDict[(int)ItemType.SpeedUpBoots].reforge == 1) {
 					speedUpPS = LoadAndPlaySelfEffect(gameEffects.speedUpBoots_Reforge1_Active);
 				}
 				else {

@@ -12,7 +12,7 @@ public class LogicTests
         int[] first = Enumerable.Range(0, 300).Select(_ => RaceItem.pickRaceItem(1)).Distinct().ToArray();
         Assert.All(first, id => Assert.Contains(id, new[] { 5, 6, 7, 8, 9, 10, 11 }));
         int[] shielded = Enumerable.Range(0, 300).Select(_ => RaceItem.pickRaceItem(1, true)).Distinct().ToArray();
-        Assert.DoesNotContain(10, shielded);
+        Assert.DoesNotContain((int)ItemType.Shield, shielded);
         Assert.DoesNotContain(0, shielded);
     }
 

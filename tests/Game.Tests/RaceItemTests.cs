@@ -284,7 +284,7 @@ public class RaceItemTests
                 var drawn = Enumerable.Range(0, 3000).Select(i => RaceItem.pickRaceItem(rank, haveShield)).Distinct().OrderBy(id => id).ToList();
                 var weighted = (haveShield ? RaceItem.itemListNoShield : RaceItem.itemList).Where(pair => pair.Value[rank - 1] > 0).Select(pair => pair.Key);
                 Assert.Equal(weighted, drawn);
-                Assert.Equal(!haveShield && rank < 4, drawn.Contains(10));
+                Assert.Equal(!haveShield && rank < 4, drawn.Contains((int)ItemType.Shield));
             }
         }
     }
