@@ -3,7 +3,7 @@ using Library;
 using UnityEngine;
 using Xunit;
 
-/// <summary>The files whose jobs are pure logic, called directly.</summary>
+/// <summary>The classes of pure logic, called directly.</summary>
 public class LogicTests
 {
     [Fact]
